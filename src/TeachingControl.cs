@@ -1,0 +1,153 @@
+// 第一次教学；
+public class TeachingControl : UnityEngine.MonoBehaviour
+{
+    public UIPanelManager GameUIManager;
+    public UIButton Continuebut;
+    public UnityEngine.GameObject ContinueImage;
+    public UIButton Skipbut;
+    public UnityEngine.GameObject SkipImage;
+    public UIButton IKonwbut;
+    public UnityEngine.GameObject IKonwImage;
+    public SpriteText TeachingText;
+    public UIButton NextBut;
+    public SimpleSprite arrow;
+    public bool isArrow;
+
+    private bool isType;
+    private int OffsetV;
+    private UnityEngine.Vector3 arrowPos;
+    public float Speed;
+    private UnityEngine.Vector3 airV3;
+    /// <summary>
+    /// arrowPos is taken once at Start as the arrow's resting local position, which the bobbing
+    /// then returns to.
+    /// </summary>
+    void Start()
+    {
+        isArrow = false;
+        isType = true;
+        OffsetV = 5;
+        airV3=new UnityEngine.Vector3();
+        arrowPos = arrow.transform.localPosition;
+    }
+
+
+    /// <summary>
+    /// While a prompt is open, the arrow bobs 5 units down and back; Lerp with Speed as a fraction
+    /// eases it in, and 0.5 is the distance counted as arrived.
+    /// </summary>
+    void Update()
+    {
+        if (isArrow)
+        {
+            if (isType)
+            {
+                airV3.Set(arrowPos.x, arrowPos.y - OffsetV, arrowPos.z);
+                arrow.transform.localPosition = UnityEngine.Vector3.Lerp(arrow.transform.localPosition, airV3, this.Speed);
+                if (UnityEngine.Vector3.Distance(airV3, arrow.transform.localPosition) < 0.5f)
+                {
+                    isType = false;
+                }
+            }
+            else
+            {
+                arrow.transform.localPosition = UnityEngine.Vector3.Lerp(arrow.transform.localPosition, arrowPos, this.Speed);
+                if (UnityEngine.Vector3.Distance(arrowPos, arrow.transform.localPosition) < 0.5f)
+                {
+                    isType = true;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Handles the Continue, Skip and I Know buttons, matched by GameObject name, so renaming those
+    /// objects breaks it silently.
+    /// </summary>
+    private void Listener(IUIObject obj)
+    {
+        switch (obj.name)
+        {
+            case "ContinueBut":
+                GameUIManager.Dismiss();
+                MessageDispatcher.Instance().DispatchMessage(
+                    0.0f,
+                    0,  // OLD id
+                    0,   // New id
+                    7,
+                    this,
+                    null);
+                break;
+            case "SkipBut":
+                GameUIManager.Dismiss();
+                 MessageDispatcher.Instance().DispatchMessage(
+                    0.0f,
+                    0,  // OLD id
+                    0,   // New id
+                    8,
+                    this,
+                    null);
+				// With no NPCs present, message 0 is sent instead of 1.
+				if (Easy2DControl.GetEasyC().Npc.Length == 0)
+				{
+					MessageDispatcher.Instance().DispatchMessage(
+						0.0f,
+						0,  // none id
+						0,   // none id
+						0,
+						this,
+						null);
+				}
+				else
+				{
+					MessageDispatcher.Instance().DispatchMessage(
+						0.0f,
+						0,  // none id
+						0,   // none id
+						1,
+						this,
+						null);
+
+					// Level 1 also resumes the game object, which has entity id 0.
+					if (GameInfor.GetGameInfor().Game_LevelID == 1)
+					{
+						ActorGame a = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+						ActorGame_GlobalState.Instance().GameContinue(a);
+					}
+				}
+                break;
+            case "IKnowBut":
+                GameUIManager.Dismiss();
+				MessageDispatcher.Instance().DispatchMessage(
+						0.0f,
+						0,  // none id
+						0,   // none id
+						1,
+						this,
+						null);
+				if (GameInfor.GetGameInfor().Game_LevelID == 1)
+				{
+					ActorGame a = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+					ActorGame_GlobalState.Instance().GameContinue(a);
+				}
+                break;
+
+        }
+    }
+
+    /// <summary>
+    /// Type is ignored; showing a prompt also starts the arrow bobbing through isArrow.
+    /// </summary>
+    public void BrTeaching(bool Type, string txt)
+    {
+        GameUIManager.BringIn("TeachingPanel");
+        isArrow = true;
+        TeachingText.Text = txt;
+    }
+
+    public void DisTeaching()
+    {
+        GameUIManager.Dismiss();
+        isArrow = false;
+    }
+}

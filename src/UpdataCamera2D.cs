@@ -1,0 +1,20 @@
+/// <summary>
+/// Sizes the orthographic camera from the aspect ratio: at 480x800 portrait, 800/480/0.6*240 gives
+/// 666.7; at a 0.6 height-to-width ratio it gives 240.
+/// </summary>
+public class UpdataCamera2D : UnityEngine.MonoBehaviour
+{
+    void Start()
+    {
+        float a1 = UnityEngine.Screen.height;
+        float a2 = UnityEngine.Screen.width;
+        float a = (float)(((float)a1 / a2 )/ 0.6 * 240.0);
+        UnityEngine.Camera.mainCamera.orthographicSize = a;
+    }
+
+
+    void Update()
+    {
+
+    }
+}
