@@ -30,6 +30,7 @@ public class Easy2DControl : MonoBehaviour {
 		BirthPoint = BirthPointF.transform.GetComponentsInChildren<BirthPointInfor>();
 		Debug.Log("BirthPoint : "+BirthPoint.Length);
 		FiringPoint = FiringPointF.transform.GetComponentsInChildren<BirthPointInfor>();
+		SetLayer();
 	}
 	
 	// Update is called once per frame

@@ -359,6 +359,9 @@ public class GameMenu : MonoBehaviour {
 	
 	public void DrugBilling()
 	{
+		Role.GetRole().Drug += 1;
+		GuiC.ReDrugNum();
+		MenuPanel.Dismiss();
 		BrWarn("提示","\b\b医疗包购买成功.");
 	}
 	

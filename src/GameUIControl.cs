@@ -76,6 +76,7 @@ public class GameUIControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		ReHP();
+		ReIntegral();
 		// The bar moves 0.005 per frame, so a 0.004 dead band stops it once it is within one step.
 		// Example: at 0.502 with a target of 0.5 it stops instead of stepping back and forth
 		// around 0.5.
@@ -222,6 +223,7 @@ public class GameUIControl : MonoBehaviour {
 	}
 	
 	void ReGrenadeImage(){
+		GrenadeType.SetState(Role.GetRole().CurrentGrenadeType);
 	}
 	
 	
@@ -338,19 +340,19 @@ public class GameUIControl : MonoBehaviour {
 		if(Site.isShock)Handheld.Vibrate();
 		
 		switch(Player.GetPlayer().SelectedArmorID){
-		case "防弹衣":
+		case "Armor0":
 			MonoSingletonDontDestroy< MusicManager>.Instance.PlaySpe("Pain_01");
 			break;
-		case "橄榄球队服":
+		case "Armor1":
 			MonoSingletonDontDestroy< MusicManager>.Instance.PlaySpe("Pain_02");
 			break;
-		case "军用防弹衣":
+		case "Armor2":
 			MonoSingletonDontDestroy< MusicManager>.Instance.PlaySpe("Pain_02");
 			break;
-		case "蝙蝠侠战甲":
+		case "Armor3":
 			MonoSingletonDontDestroy< MusicManager>.Instance.PlaySpe("Pain_03");
 			break;
-		case "美国队长便服":
+		case "Armor4":
 			MonoSingletonDontDestroy< MusicManager>.Instance.PlaySpe("Pain_03");
 			break;
 		default:

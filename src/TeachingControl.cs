@@ -29,6 +29,9 @@ public class TeachingControl : UnityEngine.MonoBehaviour
         OffsetV = 5;
         airV3=new UnityEngine.Vector3();
         arrowPos = arrow.transform.localPosition;
+        Continuebut.SetValueChangedDelegate(Listener);
+        Skipbut.SetValueChangedDelegate(Listener);
+        IKonwbut.SetValueChangedDelegate(Listener);
     }
 
 
