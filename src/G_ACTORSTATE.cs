@@ -1,0 +1,22 @@
+/// <summary>
+/// The level's states and the messages to entity 0; the numbers are the ones the first commit
+/// sends, and all share one switch.
+/// </summary>
+public enum G_ACTORSTATE
+{
+    G_ACTORSTATE_START = 0,
+    G_ACTORSTATE_GAME = 1,
+    G_ACTORSTATE_TEACHING = (int)MESSAGE_TYPE.MSG_ACTOR_STOP,
+    G_ACTORSTATE_CONTINUE = 6,
+    G_ACTORSTATE_NEXT = 7,
+    TALK_SKIP = 8,
+    G_ACTORSTATE_CLEAR_ALLMON = 11,
+    G_ACTORSTATE_TOTEACHING = 12,
+    G_ACTORSTATE_CONTINUE_ALLMON = 13,
+    G_ACTORSTATE_LOADMONSTER = 14,
+    G_ACTORSTATE_GAMEOVER = 15,
+    G_ACTORSTATE_WAIT = 16,
+    KILLMON = (int)MESSAGE_TYPE.MSG_MONSTER_DIEED,
+    G_ACTORSTATE_MON_HEAD_DIED = (int)MESSAGE_TYPE.MSG_HEADSHOT_OK,
+    G_ACTORSTATE_STOP = (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_GAMEPARSE
+}

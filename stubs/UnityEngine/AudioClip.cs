@@ -1,0 +1,7 @@
+// Engine stand-in: a sound loaded from Resources (named after its file).
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+}

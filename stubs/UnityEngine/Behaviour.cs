@@ -1,0 +1,8 @@
+// Engine stand-in: a component that can be switched on and off.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+    }
+}

@@ -1,0 +1,119 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh scene, a fresh profile and the game's statics cleared, then drives the
+/// game through the start's scenes, frame loop and typed commands.
+/// </summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Engine.Reset();
+        Player.player = null;
+        Role.role = null;
+        GameInfor.SetNull();
+        GameMenu.Menu = null;
+        CheckOut.checkOut = null;
+        ActorRole.acRole = null;
+        Easy2DControl.EasyC = null;
+        About_and_Help.about_and_help = null;
+        EntityManager.Instance().RmoveAllEntity();
+        LoadGunInfor.listArrays.Clear();
+        GlobeLoadData.isBilling = true;
+        Billing.GetBilling().AnswerPaidForTest(false);
+        UnityEngine.Random.seed = 7;
+        Scenes.Register();
+    }
+
+    /// <summary>
+    /// Enters a level as the start does, with the default guns.
+    /// </summary>
+    protected void Play(int level, MODE mode = default(MODE))
+    {
+        Scenes.Start(level, 0, mode, Scenes.DefaultGun(0), Scenes.DefaultGun(1), Scenes.DefaultGun(2));
+    }
+
+    /// <summary>
+    /// A profile that has been through every lesson, so battles run without them.
+    /// </summary>
+    protected static void Veteran()
+    {
+        Player p = Player.GetPlayer();
+        p.SetTechingReLoading(false);
+        p.SetTechingHp(false);
+        p.SetTeachingDrug(false);
+        p.SetTeachingFire(false);
+        p.SetTeachingGrenade(false);
+        p.SetTeachingReplaceGun(false);
+    }
+
+    protected static string Do(string command)
+    {
+        string output = Program.Command(command);
+        Assert.Equal("", output);
+        return output;
+    }
+
+    protected static ActorGame Game()
+    {
+        return (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+    }
+
+    protected static ActorMonsters[] Monsters()
+    {
+        return Game().MonsterFather.GetComponentsInChildren<ActorMonsters>();
+    }
+
+    protected static T Find<T>(string name) where T : Component
+    {
+        return Object.FindObjectsOfType<T>().First(c => c.name == name);
+    }
+
+    protected static string Text(string name)
+    {
+        return Find<SpriteText>(name).Text;
+    }
+
+    protected static bool Shown(string panel)
+    {
+        return Program.Screen().Split('\n')[0].Split(' ').Contains(panel);
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, failing after the given game time.
+    /// </summary>
+    protected static void Until(System.Func<bool> condition, float seconds = 30)
+    {
+        float end = Time.time + seconds;
+        while (!condition())
+        {
+            Assert.True(Time.time < end, "timed out");
+            Engine.Step();
+        }
+    }
+
+    /// <summary>
+    /// Drags the crosshair centre onto a world point with the finger, as a player aims.
+    /// </summary>
+    protected static void AimAt(Vector3 target)
+    {
+        Do("touch 200 150");
+        for (int i = 0; i < 40; i++)
+        {
+            Vector3 sight = GunControl.GetGunControl().gunSight.transform.position;
+            float dx = target.x - sight.x;
+            float dy = target.y - sight.y;
+            if (Mathf.Abs(dx) < 1 && Mathf.Abs(dy) < 1)
+            {
+                break;
+            }
+            Do("drag " + Mathf.Clamp(dx, -40, 40).ToString(System.Globalization.CultureInfo.InvariantCulture) + " "
+                + Mathf.Clamp(dy, -40, 40).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+        Do("lift");
+    }
+}
