@@ -30,11 +30,14 @@ public abstract class GameTest
     }
 
     /// <summary>
-    /// Enters a level as the start does, with the default guns.
+    /// Enters a level as the start does, with the default guns: the loading screen, then the battle's
+    /// first frame.
     /// </summary>
-    protected void Play(int level, MODE mode = default(MODE))
+    protected static void Play(int level, MODE mode = default(MODE))
     {
         Scenes.Start(level, 0, mode, Scenes.DefaultGun(0), Scenes.DefaultGun(1), Scenes.DefaultGun(2));
+        Engine.Step();
+        Engine.Step();
     }
 
     /// <summary>
