@@ -30,7 +30,6 @@ public class GunControl : MonoBehaviour
 
     void Start()
     {
-        gunControl = this;
         gun = Gun.GetGun();
     }
 
