@@ -23,7 +23,8 @@ public class ActorMonsters_FireState : State<ActorMonsters>
         entityType.anim.Play(entityType.transform.name + "_Fire" + (entityType.FireType + 1));
         MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 2, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_HP_DESS, entityType, entityType.mon.M_Damage);
         MusicManager.Instance.PlaySpe("Npc_Fire");
-        entityType.M_MoveMes();
+        // Moves on once the shot has played; a pause or lesson in between cancels it.
+        entityType.Invoke("M_MoveMes", 0.5f);
         base.Enter(entityType);
     }
 

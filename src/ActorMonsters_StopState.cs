@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Paused (the pause menu, a tutorial step or a flash grenade): holds still with its pending shot
-/// cancelled until message 8 (MSG_TEACHING_HIT) sends it back to its MonsterState.
+/// and move cancelled until message 8 (MSG_TEACHING_HIT) sends it back to its MonsterState.
 /// </summary>
 public class ActorMonsters_StopState : State<ActorMonsters>
 {
@@ -21,6 +21,7 @@ public class ActorMonsters_StopState : State<ActorMonsters>
     public override void Enter(ActorMonsters entityType)
     {
         entityType.CancelInvoke("M_Fire");
+        entityType.CancelInvoke("M_MoveMes");
         // Teaching targets have no animation.
         if (entityType.anim != null)
         {

@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Waits through an in-battle lesson: holds still with its pending shot cancelled until message 8
+/// Waits through an in-battle lesson, holding still as in the pause until message 8
 /// (MSG_TEACHING_HIT) sends it back to its MonsterState.
 /// </summary>
-public class ActorMonsters_TeachingState : State<ActorMonsters>
+public class ActorMonsters_TeachingState : ActorMonsters_StopState
 {
     private static ActorMonsters_TeachingState instance;
     public ActorMonsters_TeachingState() { }
-    public static ActorMonsters_TeachingState Instance()
+    public static new ActorMonsters_TeachingState Instance()
     {
         if (instance == null)
         {
@@ -16,31 +16,5 @@ public class ActorMonsters_TeachingState : State<ActorMonsters>
         }
 
         return instance;
-    }
-
-    public override void Enter(ActorMonsters entityType)
-    {
-        entityType.CancelInvoke("M_Fire");
-        // Teaching targets have no animation.
-        if (entityType.anim != null)
-        {
-            entityType.anim.Play(entityType.transform.name + "_Stay1");
-        }
-        base.Enter(entityType);
-    }
-
-    public override void Execute(ActorMonsters entityType)
-    {
-        base.Execute(entityType);
-    }
-
-    public override void Exit(ActorMonsters entityType)
-    {
-        base.Exit(entityType);
-    }
-
-    public override bool OnMessage(ActorMonsters entityType, Telegram telegram)
-    {
-        return base.OnMessage(entityType, telegram);
     }
 }

@@ -72,7 +72,7 @@ public class TeachingControl : UnityEngine.MonoBehaviour
         switch (obj.name)
         {
             case "ContinueBut":
-                GameUIManager.Dismiss();
+                DisTeaching();
                 MessageDispatcher.Instance().DispatchMessage(
                     0.0f,
                     0,  // OLD id
@@ -82,7 +82,7 @@ public class TeachingControl : UnityEngine.MonoBehaviour
                     null);
                 break;
             case "SkipBut":
-                GameUIManager.Dismiss();
+                DisTeaching();
                  MessageDispatcher.Instance().DispatchMessage(
                     0.0f,
                     0,  // OLD id
@@ -120,7 +120,7 @@ public class TeachingControl : UnityEngine.MonoBehaviour
 				}
                 break;
             case "IKnowBut":
-                GameUIManager.Dismiss();
+                DisTeaching();
 				MessageDispatcher.Instance().DispatchMessage(
 						0.0f,
 						0,  // none id
