@@ -246,6 +246,7 @@ public static class Scenes
         Arrow arrow = Add<Arrow>("Arrow", ui, 0, 0);
         arrow.Speed = 0.3f;
         arrow.OffsetV = 20;
+        arrow.MaxNum = 2;
         arrow.gameObject.active = false;
 
         ActorGame game = Add<ActorGame>("ActorGame", null, 0, 0);

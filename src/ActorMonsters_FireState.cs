@@ -21,10 +21,10 @@ public class ActorMonsters_FireState : State<ActorMonsters>
     {
         entityType.M_Random(0);
         entityType.anim.Play(entityType.transform.name + "_Fire" + (entityType.FireType + 1));
+        // Moves on once the shot has played; a pause, or the lesson the hit may open, cancels it.
+        entityType.Invoke("M_MoveMes", 0.5f);
         MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 2, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_HP_DESS, entityType, entityType.mon.M_Damage);
         MusicManager.Instance.PlaySpe("Npc_Fire");
-        // Moves on once the shot has played; a pause or lesson in between cancels it.
-        entityType.Invoke("M_MoveMes", 0.5f);
         base.Enter(entityType);
     }
 

@@ -1,0 +1,159 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 13 and 14: the tutorial levels 0 and 1, and the in-battle lessons of a new profile.
+/// </summary>
+public class TutorialTests : GameTest
+{
+    static string[][] Talks()
+    {
+        return GameInfor.GetGameInfor().TeachingText;
+    }
+
+    [Fact]
+    public void ContinueAdvancesExactlyOneStep()
+    {
+        Play(0);
+        Assert.True(Shown("TeachingPanel"));
+        Assert.Equal(Talks()[0][0], Text("TeachingText"));
+        Do("tap ContinueBut");
+        Assert.False(Shown("TeachingPanel"));
+        Assert.Equal(1, Game().TeachingTextNum);
+        Assert.Equal(1, Game().ArrowNum);
+        Assert.True(Game().arrow.gameObject.active);
+        // The arrow bounces, hides and moves the tutorial on to the next talk.
+        Until(() => Shown("TeachingPanel"), 10);
+        Assert.False(Game().arrow.gameObject.active);
+        Assert.Equal(Talks()[0][1], Text("TeachingText"));
+        Assert.Equal(2, Game().TeachingTextNum);
+        Assert.Equal(1, Game().ArrowNum);
+    }
+
+    [Fact]
+    public void SkipStartsTheLevelAndItsTargetsTimeOut()
+    {
+        Play(0);
+        Do("tap SkipBut");
+        Assert.True(Game().isSkip);
+        Assert.True(Shown("ReadyPanel"));
+        Until(() => Monsters().Length == 1, 5);
+        ActorMonsters target = Monsters()[0];
+        Until(() => target == null, 6);
+        Assert.Equal(0, Game().KillNum);
+    }
+
+    // Level 0 is won with 20 of its 30 timed targets hit.
+    [Theory]
+    [InlineData(20, true)]
+    [InlineData(19, false)]
+    public void TimedTargetsWinWithTwentyHits(int hits, bool win)
+    {
+        Play(0);
+        Do("tap SkipBut");
+        while (Game().GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)
+        {
+            ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDieding);
+            if (Game().KillNum < hits && target != null)
+            {
+                target.mon.M_HP = 0;
+            }
+            Engine.Step();
+            Assert.True(Time.time < 1000);
+        }
+        Assert.Equal(hits, Game().KillNum);
+        Assert.True(Shown(win ? "WinPanel" : "LosePanel"));
+    }
+
+    // Level 1 is won with 60% of its 33 barrels hit (19, truncated); the others ride off.
+    [Theory]
+    [InlineData(19, true)]
+    [InlineData(18, false)]
+    public void ConveyorBarrelsWinWithSixtyPercent(int hits, bool win)
+    {
+        Play(1);
+        Do("tap SkipBut");
+        while (Game().GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)
+        {
+            ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDieding);
+            if (Game().KillNum < hits && target != null)
+            {
+                target.mon.M_HP = 0;
+            }
+            Engine.Step();
+            Assert.True(Time.time < 2000);
+        }
+        Assert.Equal(hits, Game().KillNum);
+        Assert.Equal(0, GameInfor.GetGameInfor().Game_MonsterNum);
+        Assert.True(Shown(win ? "WinPanel" : "LosePanel"));
+    }
+
+    // The first hit barrel stops the level for the tutorial's arrows and last talk; Continue (through
+    // the special step) or I-know then resumes it.
+    [Theory]
+    [InlineData("ContinueBut")]
+    [InlineData("IKnowBut")]
+    public void SpecialStepsStartAndResumeTheConveyor(string button)
+    {
+        Play(1);
+        Do("tap ContinueBut");
+        Do("tap ContinueBut");
+        Until(() => Monsters().Length > 0, 6);
+        ActorMonsters first = Monsters()[0];
+        first.mon.M_HP = 0;
+        Until(() => Shown("TeachingPanel"), 20);
+        Assert.Equal(Talks()[1][2], Text("TeachingText"));
+        Assert.Equal(3, Game().ArrowNum);
+        ActorMonsters other = System.Array.Find(Monsters(), m => m != first && !m.isDieding);
+        Vector3 pos = other.transform.position;
+        Engine.Run(1);
+        Assert.Equal(pos, other.transform.position);
+        Do("tap " + button);
+        Assert.Equal(G_ACTORSTATE.G_ACTORSTATE_GAME, Game().GameState);
+        Engine.Run(0.5f);
+        Assert.NotEqual(pos, other.transform.position);
+        Assert.Equal(ACTORROLE_STATE.ACTORROLE_IDLESTATE, ActorRole.acRole.ActorState);
+    }
+
+    [Fact]
+    public void TheHpLessonHoldsTheMonstersUntilItEnds()
+    {
+        Player.GetPlayer().SetTeachingFire(false);
+        Play(2);
+        Until(() => Shown("TeachingPanel"), 15);
+        Assert.Equal(T_ACTORSTATE.T_ACTORSTATE_HP, ActorRole.acRole.actorT.TeachingState);
+        Assert.False(Player.GetPlayer().isTeachingHp);
+        ActorMonsters mon = Monsters()[0];
+        Vector3 pos = mon.transform.position;
+        int armour = Role.GetRole().RoleArmor;
+        Engine.Run(6);
+        Assert.Equal(pos, mon.transform.position);
+        Assert.Equal(armour, Role.GetRole().RoleArmor);
+        // HP, then armour: each prompt's Next shows its bar with the arrow.
+        Do("tap TeachingNextBut");
+        Until(() => Shown("TeachingPanel"), 10);
+        Do("tap TeachingNextBut");
+        Until(() => ActorRole.acRole.actorT.TeachingState == T_ACTORSTATE.T_ACTORSTATE_IDLESTATE, 10);
+        Until(() => mon.transform.position != pos || Role.GetRole().RoleArmor < armour, 5);
+    }
+
+    [Fact]
+    public void TheReloadLessonEndsWithTheReload()
+    {
+        Player.GetPlayer().SetTeachingFire(false);
+        Player.GetPlayer().SetTechingHp(false);
+        Play(2);
+        Role.GetRole().RifleCurrentBullet = 2;
+        Do("press FireBut");
+        Until(() => Shown("TeachingPanel"), 3);
+        Do("release FireBut");
+        Assert.Equal(T_ACTORSTATE.T_ACTORSTATE_RELOADING, ActorRole.acRole.actorT.TeachingState);
+        Do("tap TeachingNextBut");
+        Assert.True(ActorRole.acRole.actorT.arrow.gameObject.active);
+        Do("tap ReloadingBut");
+        Assert.Equal(T_ACTORSTATE.T_ACTORSTATE_IDLESTATE, ActorRole.acRole.actorT.TeachingState);
+        Assert.False(ActorRole.acRole.actorT.arrow.gameObject.active);
+        Until(() => Role.GetRole().RifleCurrentBullet == Gun.GetGun()[1].GetGunMC(), 5);
+        Assert.False(Player.GetPlayer().isTeachingReLoading);
+    }
+}
