@@ -61,6 +61,11 @@ public class FieldTests : GameTest
         Assert.Equal(90, Role.GetRole().RoleHP);
         Hit(200);
         Assert.Equal(0, Role.GetRole().RoleHP);
+        // The pain sound follows the armour worn.
+        Assert.Equal("Pain_01", AudioSource.Played.Last());
+        Player.GetPlayer().SelectedArmorID = "Armor3";
+        Hit(1);
+        Assert.Equal("Pain_03", AudioSource.Played.Last());
     }
 
     [Fact]

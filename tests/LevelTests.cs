@@ -42,6 +42,8 @@ public class LevelTests : GameTest
         // Level 2 is {1, 2, 1, 4}.
         Until(() => Monsters().Length == 1);
         Assert.Equal("X8", Text("MonsterNum"));
+        // Birth points sit at the depth of their layer.
+        Assert.All(Easy2DControl.GetEasyC().BirthPoint, b => Assert.Equal(2 * b.Layer + 0.2f, b.transform.position.z, 3));
         ClearField();
         Until(() => Monsters().Length == 2);
         Assert.Equal(2, Monsters().Select(m => m.mon.birthPoint).Distinct().Count());
