@@ -43,14 +43,10 @@ public class TutorialTests : GameTest
         Assert.Equal(0, Game().KillNum);
     }
 
-    // Level 0 is won with 20 of its 30 timed targets hit.
-    [Theory]
-    [InlineData(20, true)]
-    [InlineData(19, false)]
-    public void TimedTargetsWinWithTwentyHits(int hits, bool win)
+    // Hits the monsters one at a time until that many are hit, then lets the level run out.
+    static void HitUntilGameOver(int hits)
     {
-        Play(0);
-        Do("tap SkipBut");
+        float end = Time.time + 600;
         while (Game().GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)
         {
             ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDieding);
@@ -59,8 +55,19 @@ public class TutorialTests : GameTest
                 target.mon.M_HP = 0;
             }
             Engine.Step();
-            Assert.True(Time.time < 1000);
+            Assert.True(Time.time < end);
         }
+    }
+
+    // Level 0 is won with 20 of its 30 timed targets hit.
+    [Theory]
+    [InlineData(20, true)]
+    [InlineData(19, false)]
+    public void TimedTargetsWinWithTwentyHits(int hits, bool win)
+    {
+        Play(0);
+        Do("tap SkipBut");
+        HitUntilGameOver(hits);
         Assert.Equal(hits, Game().KillNum);
         Assert.True(Shown(win ? "WinPanel" : "LosePanel"));
     }
@@ -73,16 +80,7 @@ public class TutorialTests : GameTest
     {
         Play(1);
         Do("tap SkipBut");
-        while (Game().GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)
-        {
-            ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDieding);
-            if (Game().KillNum < hits && target != null)
-            {
-                target.mon.M_HP = 0;
-            }
-            Engine.Step();
-            Assert.True(Time.time < 2000);
-        }
+        HitUntilGameOver(hits);
         Assert.Equal(hits, Game().KillNum);
         Assert.Equal(0, GameInfor.GetGameInfor().Game_MonsterNum);
         Assert.True(Shown(win ? "WinPanel" : "LosePanel"));
