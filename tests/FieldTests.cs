@@ -105,6 +105,23 @@ public class FieldTests : GameTest
     }
 
     [Fact]
+    public void FlashStunsTheMonstersInRangeForAWhile()
+    {
+        Veteran();
+        Play(2);
+        ActorMonsters mon = TwoStanding()[0];
+        mon.transform.position = new Vector3(0, 0, mon.transform.position.z);
+        Do("tap ReplaceGrenadeLeftBut");
+        Do("tap FireInTheHoleBut");
+        Until(() => Object.FindObjectsOfType<Grenade>().Length == 0, 5);
+        Assert.False(mon.IsInvoking("M_Fire") || mon.IsInvoking("M_MoveMes"));
+        Vector3 pos = mon.transform.position;
+        Engine.Run(2.5f);
+        Assert.Equal(pos, mon.transform.position);
+        Until(() => mon.IsInvoking("M_Fire") || mon.IsInvoking("M_MoveMes") || mon.transform.position != pos, 2);
+    }
+
+    [Fact]
     public void WithNoGrenadeLeftAndBillingOnTheGrenadePackIsOffered()
     {
         Veteran();
