@@ -134,7 +134,6 @@ public static class Scenes
         aboutHelp.HelpItem = Add<UIListItemContainer>("HelpItem", page.gameObject, 0, 0);
         Text("HelpText", aboutHelp.HelpItem.gameObject, "");
         aboutHelp.List = Add<UIScrollList>("List", page.gameObject, 0, 0);
-        aboutHelp.unLoad = Obj("unLoad", page.gameObject, 0, 0, 0);
         Button("BackBut", page.gameObject, -380, 200);
     }
 
@@ -154,7 +153,6 @@ public static class Scenes
         GameMenu menu = menuRoot.AddComponent<GameMenu>();
         menuRoot.AddComponent<UIPanel>();
         menu.RoleImage = Sprite("RoleImage", menuRoot, 343, 460);
-        menu.Yuan = Obj("Yuan", menuRoot, 0, 0, 0);
         menu.BirthPointF = Obj("BirthPointF", null, 0, 0, 0);
         menu.FiringPointF = Obj("FiringPointF", null, 0, 0, 0);
         menu.GameUIManager = Add<UIPanelManager>("GameUIManager", ui, 0, 0);
@@ -167,9 +165,6 @@ public static class Scenes
         Button("ShopAmmunitionBut", menuPanel, -200, -120);
         Button("ShopDrugBut", menuPanel, 0, -120);
         Button("ShopGrenadeBut", menuPanel, 200, -120);
-        menu.AmmunitionText = Text("AmmunitionText", menuPanel, menu.AmmunitionMoney.ToString());
-        menu.DrugText = Text("DrugText", menuPanel, menu.DrugMoney.ToString());
-        menu.GrenadeText = Text("GrenadeText", menuPanel, menu.GrenadMoney.ToString());
 
         GameObject sitePanel = Panel("SitePanel", menu.GameUIManager.gameObject, false).gameObject;
         sitePanel.AddComponent<Site>();
@@ -319,9 +314,6 @@ public static class Scenes
         tc.Skipbut = Button("SkipBut", teachingPanel, 150, -150);
         tc.IKonwbut = Button("IKnowBut", teachingPanel, 0, -150);
         tc.NextBut = Button("TeachingNextBut", teachingPanel, 300, -150);
-        tc.ContinueImage = Obj("ContinueImage", teachingPanel, 300, -150, 0);
-        tc.SkipImage = Obj("SkipImage", teachingPanel, 150, -150, 0);
-        tc.IKonwImage = Obj("IKnowImage", teachingPanel, 0, -150, 0);
         tc.arrow = Sprite("TeachingArrow", teachingPanel, 40, 40);
         tc.Speed = 0.3f;
         role.TC = tc;
@@ -341,7 +333,6 @@ public static class Scenes
         checkOut.TimeBar = Bar("TimeBar", checkoutPanel);
         checkOut.HeadShotNumText = Text("HeadShotNumText", checkoutPanel, "");
         checkOut.HeadShotBar = Bar("HeadShotBar", checkoutPanel);
-        checkOut.SpeFather = Obj("CheckoutSpe", checkoutPanel, 0, 0, 0);
         checkOut.StarControl = Add<Star>("Star", checkoutPanel, 0, 150);
         checkOut.StarControl.Stars = new UIStateToggleBtn[3];
         for (int i = 0; i < 3; i++)

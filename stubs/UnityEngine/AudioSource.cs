@@ -8,18 +8,12 @@ namespace UnityEngine
         public static List<string> Played = new List<string>();
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
-
         public void Play()
         {
             if (clip != null)
             {
                 Played.Add(clip.name);
             }
-        }
-
-        public void Stop()
-        {
         }
 
         public void PlayOneShot(AudioClip clip)

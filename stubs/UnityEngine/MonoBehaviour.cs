@@ -42,16 +42,5 @@ namespace UnityEngine
             // Runs to its first yield at once, as the engine does.
             Engine.Advance(r);
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Engine.Routine r in Engine.routines)
-            {
-                if (r.owner == (object)this)
-                {
-                    r.done = true;
-                }
-            }
-        }
     }
 }
