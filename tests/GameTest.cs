@@ -8,10 +8,15 @@ using Xunit;
 /// Each test starts from a fresh scene, a fresh profile and the game's statics cleared, then drives the
 /// game through the start's scenes, frame loop and typed commands.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : System.IDisposable
 {
+    // The engine prints what a script throws as "Error: ..." and goes on; a test fails on it.
+    readonly System.IO.StringWriter log = new System.IO.StringWriter();
+    readonly System.IO.TextWriter console = System.Console.Out;
+
     protected GameTest()
     {
+        System.Console.SetOut(log);
         Engine.Reset();
         Player.player = null;
         Role.role = null;
@@ -27,6 +32,12 @@ public abstract class GameTest
         Billing.GetBilling().AnswerPaidForTest(false);
         UnityEngine.Random.seed = 7;
         Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        System.Console.SetOut(console);
+        Assert.DoesNotContain("Error:", log.ToString());
     }
 
     /// <summary>
