@@ -129,11 +129,11 @@ public static class Scenes
         aboutHelp.MenuUIManager = manager;
         aboutHelp.RoleImg = Sprite("RoleImage", page.gameObject, 343, 460);
         aboutHelp.Title = Add<UIStateToggleBtn>("Title", page.gameObject, 0, 200);
-        aboutHelp.AboutItem = Add<UIListItemContainer>("AboutItem", page.gameObject, 0, 0);
-        Text("AboutText", aboutHelp.AboutItem.gameObject, "");
-        aboutHelp.HelpItem = Add<UIListItemContainer>("HelpItem", page.gameObject, 0, 0);
-        Text("HelpText", aboutHelp.HelpItem.gameObject, "");
         aboutHelp.List = Add<UIScrollList>("List", page.gameObject, 0, 0);
+        aboutHelp.AboutItem = Add<UIListItemContainer>("AboutItem", aboutHelp.List.gameObject, 0, 0);
+        Text("AboutText", aboutHelp.AboutItem.gameObject, "");
+        aboutHelp.HelpItem = Add<UIListItemContainer>("HelpItem", aboutHelp.List.gameObject, 0, 0);
+        Text("HelpText", aboutHelp.HelpItem.gameObject, "");
         Button("BackBut", page.gameObject, -380, 200);
     }
 
@@ -256,8 +256,8 @@ public static class Scenes
         // The final-wave warning waits off screen until the alarm brings it up.
         game.GroupMonster = Obj("GroupMonster", ui, 0, -500, -80);
         game.GroupMonster.transform.position = new Vector3(0, -500, -80);
-        game.GroupDikuan = Add<WordFlash>("GroupDikuan", game.GroupMonster, 0, 0);
-        Add<WordFlash>("GroupWord", game.GroupMonster, 0, 0);
+        game.GroupDikuan = Sprite("GroupDikuan", game.GroupMonster, 854, 80).gameObject.AddComponent<WordFlash>();
+        Sprite("GroupWord", game.GroupMonster, 400, 60).gameObject.AddComponent<WordFlash>();
 
         GameObject speF = Obj("SpeF", null, 0, 0, 0);
         GunControl gunControl = Add<GunControl>("GunControl", null, 0, 0);

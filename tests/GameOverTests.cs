@@ -106,9 +106,7 @@ public class GameOverTests : GameTest
         Role.GetRole().RoleHP = 0;
         Until(() => Shown("Checkout"), 3);
         Do("tap NextBut");
-        Engine.Step();
-        Assert.Equal("Menu", Application.loadedLevelName);
-        Engine.Step();
+        Loads("Menu");
         Assert.True(Shown("MainMenuPanel"));
     }
 }

@@ -47,7 +47,15 @@ public abstract class GameTest : System.IDisposable
     protected static void Play(int level, MODE mode = default(MODE))
     {
         Scenes.Start(level, 0, mode, Scenes.DefaultGun(0), Scenes.DefaultGun(1), Scenes.DefaultGun(2));
-        Engine.Step();
+        Loads(Scenes.Battle);
+    }
+
+    /// <summary>
+    /// Waits out the loading screen until the scene is loaded, then runs its first frame.
+    /// </summary>
+    protected static void Loads(string scene)
+    {
+        Until(() => Application.loadedLevelName == scene, 3);
         Engine.Step();
     }
 

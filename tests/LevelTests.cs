@@ -23,11 +23,17 @@ public class LevelTests : GameTest
         Scenes.Start(2, 0, default(MODE), Scenes.DefaultGun(0), Scenes.DefaultGun(1), Scenes.DefaultGun(2));
         Loading loading = Object.FindObjectsOfType<Loading>().Single();
         Engine.Step();
+        Assert.Equal(0, loading.LoadingKuai[0].StateNum);
+        // The battle loads behind the loading screen while its blocks cycle.
+        Engine.Run(0.5f);
+        Assert.Equal("Loading", Application.loadedLevelName);
         Assert.Single(loading.LoadingKuai, k => k.StateNum == 0);
+        Assert.Equal(0, loading.LoadingKuai[1].StateNum);
         Assert.NotNull(loading.RoleImage.renderer.material.mainTexture);
         Assert.Equal(Scenes.DefaultGun(1), Gun.GetGun()[1].GetGunID());
         Assert.Equal(Player.GetPlayer().CurBullet[1], Role.GetRole().RifleCurrentBullet);
-        Assert.Equal(Scenes.Battle, Application.loadedLevelName);
+        Loads(Scenes.Battle);
+        Assert.True(Shown("ReadyPanel"));
     }
 
     [Fact]
@@ -55,7 +61,9 @@ public class LevelTests : GameTest
         Engine.Step();
         Assert.True(Game().GroupDikuan.isBegin);
         Assert.Equal(0, Game().GroupMonster.transform.position.y);
-        Engine.Run(4.5f);
+        Engine.Run(0.6f);
+        Assert.Equal(0, Game().GroupDikuan.renderer.material.color.a);
+        Engine.Run(3.9f);
         Assert.Empty(Monsters());
         Until(() => Monsters().Length == 4, 1);
         Assert.Equal(4, Monsters().Select(m => m.mon.birthPoint).Distinct().Count());

@@ -23,9 +23,7 @@ public class MenuAndDataTests : GameTest
         Do("tap BackBut");
         Assert.True(Shown("ToMenuWarnPanel"));
         Do("tap YesBut");
-        Engine.Step();
-        Engine.Step();
-        Assert.Equal("Menu", Application.loadedLevelName);
+        Loads("Menu");
         Player.player = null;
         Player saved = Player.GetPlayer();
         saved.LoadGunBullet();
@@ -41,11 +39,14 @@ public class MenuAndDataTests : GameTest
         Assert.False(Shown("MainMenuPanel"));
         UIScrollList list = Find<UIScrollList>("List");
         Assert.Equal("AboutItem", list.Items.Single().name);
+        Assert.Contains("AboutText: ", Program.Screen());
+        Assert.DoesNotContain("HelpText: ", Program.Screen());
         Assert.Equal(About_and_Help.AboutText, Text("AboutText"));
         Do("tap BackBut");
         Assert.True(Shown("MainMenuPanel"));
         Do("tap HelpBut");
         Assert.Equal("HelpItem", list.Items.Single().name);
+        Assert.DoesNotContain("AboutText: ", Program.Screen());
         Assert.Equal(About_and_Help.HelpText, Text("HelpText"));
     }
 
@@ -117,8 +118,7 @@ public class MenuAndDataTests : GameTest
     {
         Veteran();
         Scenes.Start(2, 0, default(MODE), 2, Scenes.DefaultGun(1), Scenes.DefaultGun(2));
-        Engine.Step();
-        Engine.Step();
+        Loads(Scenes.Battle);
         Assert.Equal(480f / 854 / 0.6f * 240, Camera.mainCamera.orthographicSize, 2);
         Do("tap ReplaceGunLeftBut");
         Assert.True(Gun.GetGun()[0].GetIsDoubleGun());

@@ -1,4 +1,4 @@
-// UI plug-in stand-in: a list of items.
+// UI plug-in stand-in: a list of items; the items under it are shown only while they are on it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,18 +8,21 @@ public class UIScrollList : MonoBehaviour
 
     public void ClearList(bool destroy)
     {
-        if (destroy)
+        foreach (UIListItemContainer item in GetComponentsInChildren<UIListItemContainer>())
         {
-            foreach (UIListItemContainer item in Items)
+            if (destroy)
             {
                 Destroy(item.gameObject);
             }
+            item.gameObject.active = false;
         }
         Items.Clear();
     }
 
     public void AddItem(UIListItemContainer item)
     {
+        item.transform.parent = transform;
+        item.gameObject.active = true;
         Items.Add(item);
     }
 }

@@ -18,6 +18,7 @@ namespace UnityEngine
         public static void LoadLevel(string name)
         {
             LoadLevelAsync(name);
+            Engine.pendingAt = Engine.clock;
         }
 
         public static AsyncOperation LoadLevelAsync(string name)
@@ -28,6 +29,8 @@ namespace UnityEngine
             }
             Engine.pendingScene = name;
             Engine.pendingLoad = new AsyncOperation();
+            // A load in the background takes a while of game time, as a real one does.
+            Engine.pendingAt = Engine.clock + 1;
             return Engine.pendingLoad;
         }
     }

@@ -36,6 +36,7 @@ namespace UnityEngine
         internal static List<Object> destroyQueue = new List<Object>();
         internal static string pendingScene;
         internal static AsyncOperation pendingLoad;
+        internal static double pendingAt;
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
@@ -114,7 +115,7 @@ namespace UnityEngine
             }
             routines.RemoveAll(r => r.done);
             DestroyPending();
-            if (pendingScene != null)
+            if (pendingScene != null && clock + 1e-6 >= pendingAt)
             {
                 SwitchScene();
             }
