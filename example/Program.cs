@@ -107,7 +107,7 @@ public static class Program
     {
         foreach (UIButton but in UnityEngine.Object.FindObjectsOfType<UIButton>())
         {
-            if (but.name != name)
+            if (but.name != name || Covered(but))
             {
                 continue;
             }
@@ -119,6 +119,24 @@ public static class Program
             }
         }
         return how + " " + name + ": no such button can be pressed now";
+    }
+
+    // The pause menu's backdrop (GameMenu's own panel) covers the HUD while it is shown.
+    static bool Covered(UIButton but)
+    {
+        GameMenu menu = UnityEngine.Object.FindObjectOfType<GameMenu>();
+        if (menu == null || !menu.GetComponent<UIPanel>().isShown)
+        {
+            return false;
+        }
+        for (Transform t = but.transform; t != null; t = t.parent)
+        {
+            if (t.name == "HUDPanel")
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

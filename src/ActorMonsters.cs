@@ -184,8 +184,8 @@ public class ActorMonsters : BaseGameEntity {
 
     public void M_MoveMes() {
 
-        // Sent with a 0.1 s delay instead of at once.
-        MessageDispatcher.Instance().DispatchMessage(0.1f, ID, ID, (int)MESSAGE_TYPE.MSG_MONSTER_MOVE, this, null);
+        // Sent at once: the fire state's 0.5 s Invoke already gives the wait, and a pause cancels it.
+        MessageDispatcher.Instance().DispatchMessage(0.0f, ID, ID, (int)MESSAGE_TYPE.MSG_MONSTER_MOVE, this, null);
 
 
     }

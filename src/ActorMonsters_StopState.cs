@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Paused (the pause menu, a tutorial step or a flash grenade): holds still with its pending shot
-/// and move cancelled until message 8 (MSG_TEACHING_HIT) sends it back to its MonsterState.
+/// and move cancelled until message 8 (MSG_TEACHING_HIT) sends it back to its MonsterState; one
+/// stopped in its shot resumes by moving on, not by shooting again.
 /// </summary>
 public class ActorMonsters_StopState : State<ActorMonsters>
 {
@@ -22,6 +23,10 @@ public class ActorMonsters_StopState : State<ActorMonsters>
     {
         entityType.CancelInvoke("M_Fire");
         entityType.CancelInvoke("M_MoveMes");
+        if (entityType.MonsterState == M_ACTORSTATE.M_ACTORSTATE_FIRE)
+        {
+            entityType.MonsterState = M_ACTORSTATE.M_ACTORSTATE_MOVE;
+        }
         // Teaching targets have no animation.
         if (entityType.anim != null)
         {

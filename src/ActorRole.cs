@@ -107,8 +107,8 @@ public class ActorRole : BaseGameEntity
             {
                 ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
                 // isStop stops a second pause while one is already open. Pausing is blocked in the
-                // wait state.
-                if (!isStop && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT)
+                // wait state and in the start state (Ready, Go and the first wave's delay).
+                if (!isStop && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_START)
                 {
                     Debug.Log("暂停");
                     isStop = true;
@@ -372,7 +372,7 @@ public class ActorRole : BaseGameEntity
     public void StopGame()
     {
         ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
-        if (!isStop && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT)
+        if (!isStop && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_START)
         {
             Debug.Log("暂停");
             isStop = true;

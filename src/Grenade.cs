@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -20,6 +21,7 @@ public class Grenade : MonoBehaviour
     Vector3 speed;
     float landTime;
     bool isFly;
+    List<int> stunned = new List<int>();
 
     /// <summary>
     /// Called once the thrower has set the type, the parents and the target.
@@ -45,6 +47,24 @@ public class Grenade : MonoBehaviour
         }
         isFly = false;
         Blast();
+        if (stunned.Count == 0)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        Invoke("EndStun", StunTime);
+    }
+
+    // A stun that ends during a pause leaves its monsters to Continue, which releases them all.
+    void EndStun()
+    {
+        if (!ActorRole.acRole.isStop)
+        {
+            foreach (int id in stunned)
+            {
+                MessageDispatcher.Instance().DispatchMessage(0.0f, 2, id, (int)MESSAGE_TYPE.MSG_TEACHING_HIT, this, null);
+            }
+        }
         Destroy(gameObject);
     }
 
@@ -79,9 +99,9 @@ public class Grenade : MonoBehaviour
             }
             else
             {
-                // Stunned: paused now, resumed by the delayed message 8.
+                // Stunned: paused now, resumed by message 8 when the stun ends.
                 MessageDispatcher.Instance().DispatchMessage(0.0f, 2, mons[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, this, null);
-                MessageDispatcher.Instance().DispatchMessage(StunTime, 2, mons[i].ID, (int)MESSAGE_TYPE.MSG_TEACHING_HIT, this, null);
+                stunned.Add(mons[i].ID);
             }
         }
     }

@@ -113,11 +113,23 @@ public class FieldTests : GameTest
         mon.transform.position = new Vector3(0, 0, mon.transform.position.z);
         Do("tap ReplaceGrenadeLeftBut");
         Do("tap FireInTheHoleBut");
-        Until(() => Object.FindObjectsOfType<Grenade>().Length == 0, 5);
+        Engine.Run(0.6f);
         Assert.False(mon.IsInvoking("M_Fire") || mon.IsInvoking("M_MoveMes"));
         Vector3 pos = mon.transform.position;
         Engine.Run(2.5f);
         Assert.Equal(pos, mon.transform.position);
+        Until(() => mon.IsInvoking("M_Fire") || mon.IsInvoking("M_MoveMes") || mon.transform.position != pos, 2);
+
+        // A stun that ends during a pause leaves the monster held until Continue.
+        mon.transform.position = new Vector3(0, 0, mon.transform.position.z);
+        Do("tap FireInTheHoleBut");
+        Engine.Run(1.2f);
+        Do("tap StopBut");
+        pos = mon.transform.position;
+        Engine.Run(4);
+        Assert.Equal(pos, mon.transform.position);
+        Assert.False(mon.IsInvoking("M_Fire") || mon.IsInvoking("M_MoveMes"));
+        Do("tap ContinueBut");
         Until(() => mon.IsInvoking("M_Fire") || mon.IsInvoking("M_MoveMes") || mon.transform.position != pos, 2);
     }
 

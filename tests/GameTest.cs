@@ -51,6 +51,14 @@ public abstract class GameTest : System.IDisposable
     }
 
     /// <summary>
+    /// Runs frames past Ready and Go until the first wave is in: the game can be paused from then on.
+    /// </summary>
+    protected static void UntilPlaying()
+    {
+        Until(() => Game().GameState == G_ACTORSTATE.G_ACTORSTATE_GAME, 5);
+    }
+
+    /// <summary>
     /// Waits out the loading screen until the scene is loaded, then runs its first frame.
     /// </summary>
     protected static void Loads(string scene)

@@ -19,6 +19,7 @@ public class MenuAndDataTests : GameTest
         Role.GetRole().RoleArmor = 20;
         Role.GetRole().RifleCurrentBullet = 7;
         Role.GetRole().RifleBullet = 33;
+        UntilPlaying();
         Do("tap StopBut");
         Do("tap BackBut");
         Assert.True(Shown("ToMenuWarnPanel"));

@@ -12,6 +12,11 @@ public class PauseTests : GameTest
     {
         Veteran();
         Play(2);
+        // No pause on Ready, Go or before the first wave: their timers would run on under it.
+        Do("tap StopBut");
+        Do("key Escape");
+        Assert.False(ActorRole.acRole.isStop);
+        Assert.False(Shown("MenuPanel"));
         // Level 2 is {1, 2, 1, 4}: clear three batches, then pause during the final wave's alarm,
         // once the warning has stopped flashing.
         for (int batch = 0; batch < 3; batch++)
@@ -55,6 +60,15 @@ public class PauseTests : GameTest
         Assert.Equal(armour, Role.GetRole().RoleArmor);
         Do("tap ContinueBut");
         Until(() => mon.transform.position != pos || Role.GetRole().RoleArmor < armour, 8);
+
+        // A monster paused in its shot moves on after Continue instead of shooting again.
+        int health = Role.GetRole().RoleArmor + Role.GetRole().RoleHP;
+        Until(() => Role.GetRole().RoleArmor + Role.GetRole().RoleHP < health, 10);
+        Do("tap StopBut");
+        health = Role.GetRole().RoleArmor + Role.GetRole().RoleHP;
+        Do("tap ContinueBut");
+        Engine.Step();
+        Assert.Equal(health, Role.GetRole().RoleArmor + Role.GetRole().RoleHP);
     }
 
     [Fact]
@@ -62,6 +76,7 @@ public class PauseTests : GameTest
     {
         Veteran();
         Play(2);
+        UntilPlaying();
         Do("tap StopBut");
         Do("tap SiteBut");
         Assert.True(Shown("SitePanel"));
@@ -90,6 +105,7 @@ public class PauseTests : GameTest
         Veteran();
         Player.GetPlayer().SetIsUPBilling(1);
         Play(2);
+        UntilPlaying();
         Do("tap StopBut");
         Do("tap SiteBut");
         Do("tap ResetBut");
@@ -106,6 +122,7 @@ public class PauseTests : GameTest
     {
         Veteran();
         Play(2);
+        UntilPlaying();
         Do("tap StopBut");
         Do("tap ShopDrugBut");
         Assert.False(Shown("MenuPanel"));
@@ -122,6 +139,7 @@ public class PauseTests : GameTest
         Veteran();
         GlobeLoadData.isBilling = false;
         Play(2);
+        UntilPlaying();
         int money = Player.GetPlayer().Money;
         Do("tap StopBut");
         Do("tap ShopDrugBut");
@@ -147,6 +165,7 @@ public class PauseTests : GameTest
     {
         Veteran();
         Play(2);
+        UntilPlaying();
         Billing.GetBilling().AnswerPaidForTest(true);
         Do("tap StopBut");
         Do("tap ShopGrenadeBut");

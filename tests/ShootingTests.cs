@@ -94,6 +94,7 @@ public class ShootingTests : GameTest
     {
         Veteran();
         Play(2);
+        UntilPlaying();
         Role.GetRole().RifleCurrentBullet = 0;
         Role.GetRole().RifleBullet = 0;
         Do("press FireBut");
