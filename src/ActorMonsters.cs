@@ -137,12 +137,6 @@ public class ActorMonsters : BaseGameEntity {
         }
         else
         {
-            ActorGame aG = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
-
-            
-            // isHaveMove is computed but not used below.
-            bool isHaveMove = (Vector3.Distance(transform.position, mon.birthPoint.transform.position) > 50 && aG.TeachingSpecialNum == 1 && aG.isSkip == false) ? true : false;
-
             bool IsTransLeft = transform.position.x < obj.position.x?true:false;
 
             if (IsTransLeft)

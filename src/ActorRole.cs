@@ -897,7 +897,11 @@ public class ActorRole_FireState : State<ActorRole>
     {
         entityType.gunControl.isBatter = true;
         //按射速定时调用普通射击的动画方法
-        entityType.gunControl.InvokeRepeating("RecoilAnim0", 0.0f, entityType.gunControl.gun[Role.GetRole().CurrentGunType].GetGunRateOfFire() + 0.05f);
+        // Only when not already running: a tap before the last round's call would add a second stream.
+        if (!entityType.gunControl.IsInvoking("RecoilAnim0"))
+        {
+            entityType.gunControl.InvokeRepeating("RecoilAnim0", 0.0f, entityType.gunControl.gun[Role.GetRole().CurrentGunType].GetGunRateOfFire() + 0.05f);
+        }
         base.Enter(entityType);
     }
 

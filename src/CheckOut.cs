@@ -211,6 +211,8 @@ public class CheckOut : MonoBehaviour {
 			}
 		}
 		starLevel = integralStar;
+		// Again keeps the scene, so the last result's stars go out first.
+		StarControl.SetStarNum(0);
 		if(starLevel >= 1)
 		{
 			StarControl.JustPlayStar(starLevel);

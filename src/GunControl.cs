@@ -71,6 +71,16 @@ public class GunControl : MonoBehaviour
             return;
         }
         MusicManager.Instance.PlaySpe(g.GetGunMusicName());
+        // The level's first round records its gun type; a round from another type clears isOnceGun.
+        if (Role.GetRole().FireNum == 0)
+        {
+            Role.GetRole().FistGunTyep = Role.GetRole().CurrentGunType;
+            Role.GetRole().isOnceGun = true;
+        }
+        else if (Role.GetRole().FistGunTyep != Role.GetRole().CurrentGunType)
+        {
+            Role.GetRole().isOnceGun = false;
+        }
         Role.GetRole().FireNum++;
         ActorRole.acRole.GuiC.ReSparebullets();
         Hit(g.GetGunDamage());

@@ -76,8 +76,7 @@ public class Role
 
         Debug.Log("SelectedArmorID" + Player.GetPlayer().SelectedArmorID);
 
-        // Armor3 reads slot 4 and Armor4 reads slot 3, so the selected ID and the array slot
-        // differ for those two; an unknown ID gives no armor.
+        // Armor0 to Armor4 read slots 0 to 4; an unknown ID gives no armor.
         switch (Player.GetPlayer().SelectedArmorID)
         {
             case "Armor0":
@@ -93,12 +92,12 @@ public class Role
                 RoleArmor = Player.GetPlayer().ArmorCurV[2];
                 break;
             case "Armor3":
-                RoleArmor_up = Player.GetPlayer().ArmorV_Up[4];
-                RoleArmor = Player.GetPlayer().ArmorCurV[4];
-                break;
-            case "Armor4":
                 RoleArmor_up = Player.GetPlayer().ArmorV_Up[3];
                 RoleArmor = Player.GetPlayer().ArmorCurV[3];
+                break;
+            case "Armor4":
+                RoleArmor_up = Player.GetPlayer().ArmorV_Up[4];
+                RoleArmor = Player.GetPlayer().ArmorCurV[4];
                 break;
             default:
                 RoleArmor_up = 0;

@@ -6,6 +6,21 @@ using Xunit;
 /// </summary>
 public class GameOverTests : GameTest
 {
+    // Kills level 2's four batches as they come, up to the Win panel.
+    static void WinLevel2()
+    {
+        for (int batch = 0; batch < 4; batch++)
+        {
+            Until(() => Monsters().Length > 0, 10);
+            foreach (ActorMonsters m in Monsters())
+            {
+                m.mon.M_HP = 0;
+            }
+            Until(() => Monsters().Length == 0);
+        }
+        Until(() => Shown("WinPanel"), 1);
+    }
+
     [Fact]
     public void DeathOffersTheReviveThenLosesAndFillsTheResults()
     {
@@ -57,16 +72,7 @@ public class GameOverTests : GameTest
         Veteran();
         Play(2);
         int money = Player.GetPlayer().Money;
-        for (int batch = 0; batch < 4; batch++)
-        {
-            Until(() => Monsters().Length > 0, 10);
-            foreach (ActorMonsters m in Monsters())
-            {
-                m.mon.M_HP = 0;
-            }
-            Until(() => Monsters().Length == 0);
-        }
-        Until(() => Shown("WinPanel"), 1);
+        WinLevel2();
         Assert.Contains("战斗_胜利声效", AudioSource.Played);
         Until(() => Shown("Checkout"), 2);
         Assert.Equal(0, Find<UIStateToggleBtn>("Seal").StateNum);
@@ -77,6 +83,25 @@ public class GameOverTests : GameTest
         Until(() => Find<UIProgressBar>("KillNumBar").Value > 0.98f, 5);
         Engine.Run(2);
         Assert.Equal(0, Find<UIStateToggleBtn>("Star0").StateNum);
+
+        // Again keeps the scene: a result with no star then shows none of the last one's.
+        Do("tap AgainBut");
+        Role.GetRole().RoleHP = 0;
+        Until(() => Shown("Checkout"), 3);
+        Engine.Run(2);
+        Assert.All(Find<Star>("Star").Stars, s => Assert.Equal(1, s.StateNum));
+    }
+
+    [Fact]
+    public void AWinWithThePistolAloneUnlocksItsOneGunAchievement()
+    {
+        Veteran();
+        Play(2);
+        Do("tap ReplaceGunLeftBut");
+        Do("press FireBut");
+        Do("release FireBut");
+        WinLevel2();
+        Assert.True(PlayerPrefs.HasKey("Ach4"));
     }
 
     [Fact]
@@ -99,12 +124,14 @@ public class GameOverTests : GameTest
     }
 
     [Fact]
-    public void NextReturnsToTheMenu()
+    public void NextReturnsToTheMenuWhileAMonsterWalks()
     {
         Veteran();
         Play(2);
+        Until(() => Monsters().Length == 1);
         Role.GetRole().RoleHP = 0;
         Until(() => Shown("Checkout"), 3);
+        Assert.False(Monsters()[0].isGetTo);
         Do("tap NextBut");
         Loads("Menu");
         Assert.True(Shown("MainMenuPanel"));

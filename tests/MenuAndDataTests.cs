@@ -13,7 +13,15 @@ public class MenuAndDataTests : GameTest
     public void BackToTheMenuSavesTheBattleAndTheMenuShowsAboutAndHelp()
     {
         Veteran();
+        // Each armour id reads and saves its own slot.
+        Player.GetPlayer().SelectedArmorID = "Armor3";
+        Player.GetPlayer().ArmorV_Up[3] = 80;
+        Player.GetPlayer().SetArmorCurV(3, 80);
+        Player.GetPlayer().ArmorV_Up[4] = 100;
+        Player.GetPlayer().SetArmorCurV(4, 100);
         Play(2);
+        Assert.Equal(80, Role.GetRole().RoleArmor_up);
+        Assert.Equal(80, Role.GetRole().RoleArmor);
         Role.GetRole().Drug = 1;
         Role.GetRole().Grenade[0] = 1;
         Role.GetRole().RoleArmor = 20;
@@ -30,7 +38,8 @@ public class MenuAndDataTests : GameTest
         saved.LoadGunBullet();
         Assert.Equal(1, saved.DrugNum);
         Assert.Equal(1, saved.GrenadeNum[0]);
-        Assert.Equal(20, saved.ArmorCurV[0]);
+        Assert.Equal(20, saved.ArmorCurV[3]);
+        Assert.Equal(100, saved.ArmorCurV[4]);
         Assert.Equal(7, saved.CurBullet[1]);
         Assert.Equal(33, saved.BackUpBullet[1]);
 

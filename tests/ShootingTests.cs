@@ -35,6 +35,22 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
+    public void TappingFireFiresNoFasterThanHoldingIt()
+    {
+        Veteran();
+        Play(2);
+        float start = Time.time;
+        for (int tap = 0; tap < 6; tap++)
+        {
+            Do("press FireBut");
+            Do("release FireBut");
+            Engine.Run(0.1f);
+        }
+        float rate = Gun.GetGun()[1].GetGunRateOfFire() + 0.05f;
+        Assert.InRange(Role.GetRole().FireNum, 2, 1 + (int)((Time.time - start) / rate));
+    }
+
+    [Fact]
     public void AHeadHitCountsAHeadshotWithItsLabel()
     {
         Veteran();
