@@ -311,8 +311,13 @@ public static class Scenes
         GameObject teachingPanel = Panel("TeachingPanel", tc.GameUIManager.gameObject, false).gameObject;
         tc.TeachingText = Text("TeachingText", teachingPanel, "");
         tc.Continuebut = Button("ContinueBut", teachingPanel, 300, -150);
-        tc.Skipbut = Button("SkipBut", teachingPanel, 150, -150);
-        tc.IKonwbut = Button("IKnowBut", teachingPanel, 0, -150);
+        // Skip and I-know sit on their images, which the prompt shows one at a time.
+        tc.SkipImage = Sprite("SkipImage", teachingPanel, 100, 40).gameObject;
+        tc.SkipImage.transform.localPosition = new Vector3(150, -150, 0);
+        tc.Skipbut = Button("SkipBut", tc.SkipImage, 0, 0);
+        tc.IKonwImage = Sprite("IKnowImage", teachingPanel, 100, 40).gameObject;
+        tc.IKonwImage.transform.localPosition = new Vector3(0, -150, 0);
+        tc.IKonwbut = Button("IKnowBut", tc.IKonwImage, 0, 0);
         tc.NextBut = Button("TeachingNextBut", teachingPanel, 300, -150);
         tc.arrow = Sprite("TeachingArrow", teachingPanel, 40, 40);
         tc.Speed = 0.3f;

@@ -30,7 +30,10 @@ public class ActorMonsters_DeadState : State<ActorMonsters>
         {
             entityType.anim.Play(entityType.transform.name + "_Dead");
         }
-        GameInfor.GetGameInfor().Game_MonsterNum--;
+        if (!entityType.mon.isRepeat)
+        {
+            GameInfor.GetGameInfor().Game_MonsterNum--;
+        }
         // Killed, not timed out (teaching targets also die after a while).
         if (entityType.mon.M_HP <= 0)
         {

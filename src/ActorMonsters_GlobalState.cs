@@ -94,12 +94,13 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
         }
         if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_FIREWAIT && !entityType.isDieding)
         {
+            entityType.GetFSM().ChangeState(ActorMonsters_FireWaitState.Instance());
+            entityType.MonsterState = M_ACTORSTATE.M_ACTORSTATE_FIREWAIT;
+            // After the change, so the fire lesson's hold cancels the shot that FireWait schedules.
             if(Player.GetPlayer().isTeachingFire && entityType.isGetTo && entityType.ID == 3 )//教学话怪物射击提醒
             {
                 MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)MESSAGE_TYPE.MSG_TEACHING, (int)MESSAGE_TYPE.MSG_TEACHING_INFO, entityType, T_MSG.T_MSG_FIRE_One);
             }
-            entityType.GetFSM().ChangeState(ActorMonsters_FireWaitState.Instance());
-            entityType.MonsterState = M_ACTORSTATE.M_ACTORSTATE_FIREWAIT;
                        
           
             return true;

@@ -35,7 +35,10 @@ public class ActorMonsters_MoveState : State<ActorMonsters>
             if (entityType.mon.M_Type == M_TYPE.M_TYPE_BARREL)
             {
                 // A barrel at the end of its conveyor is gone, not killed.
-                GameInfor.GetGameInfor().Game_MonsterNum--;
+                if (!entityType.mon.isRepeat)
+                {
+                    GameInfor.GetGameInfor().Game_MonsterNum--;
+                }
                 entityType.Died();
             }
             else

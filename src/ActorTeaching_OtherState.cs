@@ -331,6 +331,12 @@ public class ActorTeaching_FireState : State<ActorTeaching>
     public override void Enter(ActorTeaching entityType)
     {
         entity = entityType;
+        MessageDispatcher.Instance().DispatchMessage(
+            0.0f,
+            entityType.ID(),
+            0,
+            12,
+            entityType, null); // 退出之前的状态；
         entity.JustHighlight();
         ActorRole.acRole.TC.BrTeaching(true, "敌人出现啦，快移动准星瞄准敌人吧！！");
         ActorRole.acRole.TC.NextBut.SetValueChangedDelegate(Listener_One);

@@ -20,6 +20,9 @@ public class Monster : MonoBehaviour
     public BirthPointInfor birthPoint;
     public int Layer;
     public int ID;
+    // Level 1 loads one batch again and again until a barrel is hit; those repeats are not counted
+    // down, since the batch still comes once more.
+    public bool isRepeat;
 
     public void SetInfor(int id, float scale, int layer, BirthPointInfor[] firePoints, int difficulty, BirthPointInfor birthPoint)
     {
@@ -28,6 +31,7 @@ public class Monster : MonoBehaviour
         Layer = layer;
         firePoint = firePoints;
         this.birthPoint = birthPoint;
+        isRepeat = ((ActorGame)EntityManager.Instance().GetEntityFromID(0)).isloop && GameInfor.GetGameInfor().Game_CurrentBatchNum > 0;
         // Each difficulty step adds half the base HP and damage.
         M_HP = (int)(M_HP * (1 + 0.5f * difficulty));
         M_Damage = (int)(M_Damage * (1 + 0.5f * difficulty));

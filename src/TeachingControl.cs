@@ -139,11 +139,14 @@ public class TeachingControl : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Type is ignored; showing a prompt also starts the arrow bobbing through isArrow.
+    /// Type true offers Skip, false I Know (the closing talks, whose handler starts the battle);
+    /// showing a prompt also starts the arrow bobbing through isArrow.
     /// </summary>
     public void BrTeaching(bool Type, string txt)
     {
         GameUIManager.BringIn("TeachingPanel");
+        SkipImage.active = Type;
+        IKonwImage.active = !Type;
         isArrow = true;
         TeachingText.Text = txt;
     }

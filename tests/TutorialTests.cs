@@ -17,6 +17,8 @@ public class TutorialTests : GameTest
         Play(0);
         Assert.True(Shown("TeachingPanel"));
         Assert.Equal(Talks()[0][0], Text("TeachingText"));
+        // I-know starts the battle: only the closing talks offer it.
+        Assert.Equal("tap IKnowBut: no such button can be pressed now", Program.Command("tap IKnowBut"));
         Do("tap ContinueBut");
         Assert.False(Shown("TeachingPanel"));
         Assert.Equal(1, Game().TeachingTextNum);
@@ -43,14 +45,15 @@ public class TutorialTests : GameTest
         Assert.Equal(0, Game().KillNum);
     }
 
-    // Hits the monsters one at a time until that many are hit, then lets the level run out.
-    static void HitUntilGameOver(int hits)
+    // Hits the monsters one at a time, from the given game time on, until that many are hit, then lets
+    // the level run out.
+    static void HitUntilGameOver(int hits, float from = 0)
     {
         float end = Time.time + 600;
         while (Game().GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)
         {
             ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDieding);
-            if (Game().KillNum < hits && target != null)
+            if (Game().KillNum < hits && target != null && Time.time >= from)
             {
                 target.mon.M_HP = 0;
             }
@@ -72,25 +75,26 @@ public class TutorialTests : GameTest
         Assert.True(Shown(win ? "WinPanel" : "LosePanel"));
     }
 
-    // Level 1 is won with 60% of its 33 barrels hit (19, truncated); the others ride off.
+    // Level 1 is won with 60% of its 33 barrels hit (19, truncated); the others ride off. Until the
+    // first hit it repeats a batch, whose barrels are not counted down.
     [Theory]
-    [InlineData(19, true)]
-    [InlineData(18, false)]
-    public void ConveyorBarrelsWinWithSixtyPercent(int hits, bool win)
+    [InlineData(19, true, 0)]
+    [InlineData(18, false, 30)]
+    public void ConveyorBarrelsWinWithSixtyPercent(int hits, bool win, float firstHitAfter)
     {
         Play(1);
         Do("tap SkipBut");
-        HitUntilGameOver(hits);
+        HitUntilGameOver(hits, Time.time + firstHitAfter);
         Assert.Equal(hits, Game().KillNum);
         Assert.Equal(0, GameInfor.GetGameInfor().Game_MonsterNum);
         Assert.True(Shown(win ? "WinPanel" : "LosePanel"));
     }
 
-    // The first hit barrel stops the level for the tutorial's arrows and last talk; Continue (through
-    // the special step) or I-know then resumes it.
+    // The first hit barrel stops the level for the tutorial's arrows and a talk; Continue (through
+    // the special step) or Skip then resumes it.
     [Theory]
     [InlineData("ContinueBut")]
-    [InlineData("IKnowBut")]
+    [InlineData("SkipBut")]
     public void SpecialStepsStartAndResumeTheConveyor(string button)
     {
         Play(1);
@@ -114,16 +118,29 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void TheHpLessonHoldsTheMonstersUntilItEnds()
+    public void TheFireAndHpLessonsHoldTheMonstersUntilTheyEnd()
     {
-        Player.GetPlayer().SetTeachingFire(false);
         Play(2);
+        // The fire lesson opens as the first monster stands; neither of its prompts lets it walk or shoot.
         Until(() => Shown("TeachingPanel"), 15);
-        Assert.Equal(T_ACTORSTATE.T_ACTORSTATE_HP, ActorRole.acRole.actorT.TeachingState);
-        Assert.False(Player.GetPlayer().isTeachingHp);
+        Assert.Equal(T_ACTORSTATE.T_ACTORSTATE_FIRE, ActorRole.acRole.actorT.TeachingState);
         ActorMonsters mon = Monsters()[0];
         Vector3 pos = mon.transform.position;
         int armour = Role.GetRole().RoleArmor;
+        for (int prompt = 0; prompt < 2; prompt++)
+        {
+            Until(() => Shown("TeachingPanel"), 10);
+            Engine.Run(5);
+            Assert.Equal(pos, mon.transform.position);
+            Assert.Equal(armour, Role.GetRole().RoleArmor);
+            Do("tap TeachingNextBut");
+        }
+        // Its first shot after the lesson opens the HP lesson, which holds it too.
+        Until(() => Shown("TeachingPanel"), 15);
+        Assert.Equal(T_ACTORSTATE.T_ACTORSTATE_HP, ActorRole.acRole.actorT.TeachingState);
+        Assert.False(Player.GetPlayer().isTeachingHp);
+        pos = mon.transform.position;
+        armour = Role.GetRole().RoleArmor;
         Engine.Run(6);
         Assert.Equal(pos, mon.transform.position);
         Assert.Equal(armour, Role.GetRole().RoleArmor);
