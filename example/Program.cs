@@ -107,7 +107,7 @@ public static class Program
     {
         foreach (UIButton but in UnityEngine.Object.FindObjectsOfType<UIButton>())
         {
-            if (but.name != name || Covered(but))
+            if (but.name != name || how != "release" && Covered(but))
             {
                 continue;
             }
@@ -121,7 +121,8 @@ public static class Program
         return how + " " + name + ": no such button can be pressed now";
     }
 
-    // The pause menu's backdrop (GameMenu's own panel) covers the HUD while it is shown.
+    // The pause menu's backdrop (GameMenu's own panel) covers the HUD while it is shown;
+    // it stops a new press, but a lifted finger still releases the button it held.
     static bool Covered(UIButton but)
     {
         GameMenu menu = UnityEngine.Object.FindObjectOfType<GameMenu>();

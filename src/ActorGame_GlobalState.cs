@@ -64,10 +64,14 @@ public class ActorGame_GlobalState : State<ActorGame>
                 return true;
             // Resumes the monsters, then sends the current GameState back to itself so the machine
             // leaves the pause state and re-enters the state it had before; pause leaves GameState
-            // unchanged.
+            // unchanged. The start state is never paused, and re-entering it would start the level
+            // again, so there Continue (a declined offer) only resumes.
             case (int)(G_ACTORSTATE.G_ACTORSTATE_CONTINUE):
                 GameContinue(entityType);
-                MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), entityType.ID(), (int)entityType.GameState, entityType, null);
+                if (entityType.GameState != G_ACTORSTATE.G_ACTORSTATE_START)
+                {
+                    MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), entityType.ID(), (int)entityType.GameState, entityType, null);
+                }
                 return true;
 
             

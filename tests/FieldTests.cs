@@ -139,11 +139,19 @@ public class FieldTests : GameTest
         Veteran();
         Play(2);
         Role.GetRole().Grenade[0] = 0;
+        // Offered and declined on the Ready panel: the level's start is not run again, so level 2's
+        // first batch, one monster, stays alone on the field.
+        Assert.True(Shown("ReadyPanel"));
         Do("tap FireInTheHoleBut");
         Assert.True(Shown("ToMenuWarnPanel"));
         Do("tap NoBut");
         Assert.False(ActorRole.acRole.isStop);
         Assert.Equal(0, Role.GetRole().Grenade[0]);
+        UntilPlaying();
+        for (float end = Time.time + 12; Time.time < end; Engine.Step())
+        {
+            Assert.Single(Monsters());
+        }
     }
 
     [Fact]
