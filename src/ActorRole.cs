@@ -651,11 +651,12 @@ public class ActorRole : BaseGameEntity
             case 0:
                 v = gun[Role.GetRole().CurrentGunType].GetGunMC() - Role.GetRole().PistolCurrentBullet;
 
-                // Pistol reload fills the magazine up to the gun's capacity. Only the branch that
-                // runs out of spares sets PistolBullet, to 0.
+                // Pistol reload fills the magazine up to the gun's capacity from the spares, as the
+                // rifle and sniper do.
                 if (Role.GetRole().PistolBullet > v)
                 {
                     Role.GetRole().PistolCurrentBullet += v;
+                    Role.GetRole().PistolBullet -= v;
                 }
                 else
                 {

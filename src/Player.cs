@@ -108,7 +108,7 @@ public class Player
         }
     }
 
-    // The pistol's spares are endless in battle (999), so only its magazine is kept.
+    // The pistol's spares start each battle at 999, so only its magazine is kept.
     public void SetGunBullet()
     {
         Role role = Role.GetRole();

@@ -91,6 +91,15 @@ public class ShootingTests : GameTest
         Assert.Equal(mc, Role.GetRole().RifleCurrentBullet);
         Assert.Equal(spare - (mc - 10), Role.GetRole().RifleBullet);
         Assert.Contains("Rifle_02", AudioSource.Played);
+        // The pistol takes its rounds from its spares too.
+        Do("tap ReplaceGunLeftBut");
+        Role.GetRole().PistolCurrentBullet = 2;
+        Do("tap ReloadingBut");
+        Until(() => ActorRole.acRole.ActorState == ACTORROLE_STATE.ACTORROLE_IDLESTATE, 5);
+        mc = Gun.GetGun()[0].GetGunMC();
+        Assert.Equal(mc, Role.GetRole().PistolCurrentBullet);
+        Assert.Equal(999 - (mc - 2), Role.GetRole().PistolBullet);
+        Assert.Equal(mc + "/" + (999 - (mc - 2)), Text("Sparebullets"));
     }
 
     [Fact]
