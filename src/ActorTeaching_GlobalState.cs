@@ -72,7 +72,7 @@ public class ActorTeaching_GlobalState : State<ActorTeaching>
 			}return true;
 			
 			case T_ACTORSTATE.T_ACTORSTATE_DRUG:{
-				if(entityType.TeachingState == T_ACTORSTATE.T_ACTORSTATE_IDLESTATE || (entityType.TeachingState == T_ACTORSTATE.T_ACTORSTATE_DRUG && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)){
+				if((entityType.TeachingState == T_ACTORSTATE.T_ACTORSTATE_IDLESTATE || entityType.TeachingState == T_ACTORSTATE.T_ACTORSTATE_DRUG) && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER){
 					Player.GetPlayer().SetTeachingDrug(false);
 					// Any non-null obj means the medkit was tapped during the lesson; null starts
 					// the lesson.

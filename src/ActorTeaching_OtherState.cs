@@ -307,7 +307,7 @@ public class ActorTeaching_DrugState : State<ActorTeaching>
 
 /// <summary>
 /// Tutorial step for aiming and firing. arrowId runs 1 (aim arrow), 2 (fire prompt), 3 (fire
-/// arrow), then finishes. Unlike the other steps, this one sends no message 12 when it is entered.
+/// arrow), then finishes.
 /// </summary>
 public class ActorTeaching_FireState : State<ActorTeaching>
 {

@@ -136,6 +136,9 @@ public class Arrow : MonoBehaviour {
 		this.gameObject.active = false;
 		isSlide = false;
 		isStar = false;
+		// Reset as a finished run does, so the next Star makes all its MaxNum round trips.
+		CurNum = 0;
+		isType = true;
 		assign = new Vector3(0,0,-64);
 	}
 }

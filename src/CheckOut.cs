@@ -256,13 +256,12 @@ public class CheckOut : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Formats seconds as [HH:]MM:SS; 3725 gives "01:02:05". Exactly 60 or 3600 falls through the
-	/// strict comparisons, so 60 gives "00:60".
+	/// Formats seconds as [HH:]MM:SS; 3725 gives "01:02:05" and 60 gives "01:00".
 	/// </summary>
 	public string IntToTime(int Num)
 	{
 		string Balas = string.Empty;  
-		if(Num >3600)
+		if(Num >=3600)
 		{
 			int Fzhao = Num / 3600;
 			if(Fzhao > 9)
@@ -275,7 +274,7 @@ public class CheckOut : MonoBehaviour {
 			}
 			Num -= 3600 * Fzhao;
 		}
-		if(Num > 60)
+		if(Num >= 60)
 		{
 			int zhao = Num / 60;
 			if(zhao > 9)
