@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// 关于平台和游戏帮助界面
@@ -33,7 +32,6 @@ public class About_and_Help : MonoBehaviour
     public GameObject unLoad;
 	//临时存放并为RoleImg.transform.Scale赋值的Vector3向量
 	public Vector3 airV3;
-	private static Dictionary<string, int> db;
 	
 	
 	//1.0版本的Singleton类的调用方式

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;  
 
 /// <summary>
 /// Drives the in-game overlay: crosshair, ammo, health and armour bars, grenade and medkit counts,
@@ -366,8 +365,5 @@ public class GameUIControl : MonoBehaviour {
 		Color newColor = new Color(bleedSpe.transform.renderer.material.color.r, bleedSpe.transform.renderer.material.color.g, bleedSpe.transform.renderer.material.color.b, 0);	
 		bleedSpe.transform.renderer.material.color = newColor;
 	}	
-	
-	static Dictionary<string, int> ct;
-	static Dictionary<string, int> cu;
 
 }

@@ -35,8 +35,6 @@ public class GlobeLoadData
 	public static bool isGameExit;
 	//计费模式
 	public static bool isCurrentBilling;
-	//装备参照表数据集合
-	private static System.Collections.Generic.Dictionary<string, int> da;
 
 	//游戏读取到菜单
 	public static void LoadToMenu()

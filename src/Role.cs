@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -66,7 +65,6 @@ public class Role
 
     public bool isOnceGun;
 
-    static private Dictionary<string, int> cy;
     
     public Role()
     {
