@@ -69,8 +69,8 @@ public class ActorGame_GameOverState : State<ActorGame>
             Achievement.JudgeHit(Role.role.FireNum, Role.role.HitNum);
             if (Role.role.isOnceGun)
             {
-                Achievement.JudgeOnceGun(Role.role.FistGunTyep);
-                if (Role.role.FistGunTyep == 2 && entityType.KillNum == entityType.HeadshotNum)
+                Achievement.JudgeOnceGun(Role.role.FirstGunType);
+                if (Role.role.FirstGunType == 2 && entityType.KillNum == entityType.HeadshotNum)
                 {
                     Achievement.JudgeAch(11);
                 }

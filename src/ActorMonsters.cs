@@ -19,7 +19,7 @@ public class ActorMonsters : BaseGameEntity {
     public bool isFireCom;
 
     public float WaitTime;
-    public bool isDieding;
+    public bool isDying;
 
     public M_ACTORSTATE MonsterState;
 
@@ -184,13 +184,13 @@ public class ActorMonsters : BaseGameEntity {
 
     }
     /// <summary>
-    /// Called by Invoke; isDieding guards against sending the dying message twice.
+    /// Called by Invoke; isDying guards against sending the dying message twice.
     /// </summary>
     public void InvokTeaching()
     {
-        if (!isDieding)
+        if (!isDying)
         {
-            isDieding = true;
+            isDying = true;
             MessageDispatcher.Instance().DispatchMessage(0.0f, ID, ID, (int)MESSAGE_TYPE.MSG_MONSTER_DIEING, this, null);
         }
     }
@@ -306,7 +306,7 @@ public class ActorMonsters : BaseGameEntity {
         }
         else if (r < 20)
         {
-            GunInfor tempGun = (GunInfor)LoadGunInfor.DropLV_tow[Random.Range(0, LoadGunInfor.DropLV_tow.Count)];
+            GunInfor tempGun = (GunInfor)LoadGunInfor.DropLV_two[Random.Range(0, LoadGunInfor.DropLV_two.Count)];
             TempDrop = tempGun.Name;
             Drops.GetComponent<Drop>().SetType(0, tempGun.ID);
         }

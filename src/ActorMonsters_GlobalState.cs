@@ -26,10 +26,10 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
     {
         ActorGame aG = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
 
-        // isDieding makes the death handling below run only once per enemy.
-        if (entityType.mon.M_HP <= 0 && !entityType.isDieding)
+        // isDying makes the death handling below run only once per enemy.
+        if (entityType.mon.M_HP <= 0 && !entityType.isDying)
         {
-            entityType.isDieding = true;
+            entityType.isDying = true;
             MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_MONSTER_DIEED, entityType, null);
 
 
@@ -75,7 +75,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
 
     public override bool OnMessage(ActorMonsters entityType, Telegram telegram)
     {
-        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_MOVE && !entityType.isDieding)
+        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_MOVE && !entityType.isDying)
         {
             
                 entityType.GetFSM().ChangeState(ActorMonsters_MoveState.Instance());
@@ -83,7 +83,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             
             return true;
         }
-        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_FIRE && !entityType.isDieding)
+        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_FIRE && !entityType.isDying)
         {
             
                 entityType.GetFSM().ChangeState(ActorMonsters_FireState.Instance());
@@ -92,7 +92,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             
             return true;
         }
-        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_FIREWAIT && !entityType.isDieding)
+        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_FIREWAIT && !entityType.isDying)
         {
             entityType.GetFSM().ChangeState(ActorMonsters_FireWaitState.Instance());
             entityType.MonsterState = M_ACTORSTATE.M_ACTORSTATE_FIREWAIT;
@@ -105,8 +105,8 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
           
             return true;
         }
-        // Unlike the others, the dying message is accepted only once isDieding is set.
-        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_DIEING && entityType.isDieding)
+        // Unlike the others, the dying message is accepted only once isDying is set.
+        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_DIEING && entityType.isDying)
         {
             
                 entityType.GetFSM().ChangeState(ActorMonsters_DeadState.Instance());
@@ -114,7 +114,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             
             return true;
         }
-        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_ATTACK && !entityType.isDieding)
+        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_ATTACK && !entityType.isDying)
         {
 
             // Damage is ignored for enemy 3 in the fire tutorial before it arrives, and whenever
@@ -161,7 +161,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             return true;
         }
 
-        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_TEACHING && !entityType.isDieding)
+        if (telegram.Msg == (int)MESSAGE_TYPE.MSG_MONSTER_TEACHING && !entityType.isDying)
         {
             entityType.GetFSM().ChangeState(ActorMonsters_TeachingState.Instance());
 

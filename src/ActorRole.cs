@@ -285,7 +285,7 @@ public class ActorRole : BaseGameEntity
                         {
                             for (int i = 0; i < Player.player.GrenadeNum.Length;i++ )
                             {
-                                Player.player.SetSEDGrenadeID(i, 1);
+                                Player.player.SetSelectedGrenadeID(i, 1);
                                 Role.role.Grenade[i]=9;
                             }
                             GuiC.ReGrenadeNum();
@@ -393,7 +393,7 @@ public class ActorRole : BaseGameEntity
         {
             Role.role.Grenade[i] = MAX;
             Player.player.SetGrenadeNum(i, MAX);
-            Player.player.SetSEDGrenadeID(i, 1);
+            Player.player.SetSelectedGrenadeID(i, 1);
         }
         Role.GetRole().PistolBullet = 999;
         Role.GetRole().RifleBullet = Role.GetRole().RifleBullet_up;
@@ -804,7 +804,7 @@ public class ActorRole_GlobalState : State<ActorRole>
 /// </summary>
 public class ActorRole_IdleState : State<ActorRole>
 {
-    Ray rayMainCamear;//发射射线
+    Ray rayMainCamera;//发射射线
     RaycastHit hit;
     static ActorRole_IdleState instance;
     public ActorRole_IdleState() { }
@@ -836,9 +836,9 @@ public class ActorRole_IdleState : State<ActorRole>
             {
                 Touch touch = Input.GetTouch(i);
                 AirVector3.Set(touch.position.x, touch.position.y, 0.0f);
-                rayMainCamear = Camera.mainCamera.ScreenPointToRay(AirVector3);
+                rayMainCamera = Camera.mainCamera.ScreenPointToRay(AirVector3);
                 //判断是否点击到UI
-                if (!Physics.Raycast(rayMainCamear, out hit, entityType.CameraToUI))
+                if (!Physics.Raycast(rayMainCamera, out hit, entityType.CameraToUI))
                 {
                     //视角移动
                     if (entityType.TouchNum == -1)
@@ -882,7 +882,7 @@ public class ActorRole_IdleState : State<ActorRole>
 public class ActorRole_FireState : State<ActorRole>
 {
     static ActorRole_FireState instance;
-    Ray rayMainCamear;//发射射线
+    Ray rayMainCamera;//发射射线
     RaycastHit hit;
     Vector3 AirVector3 = new Vector3();
     public ActorRole_FireState() { }
@@ -919,9 +919,9 @@ public class ActorRole_FireState : State<ActorRole>
             {
                 Touch touch = Input.GetTouch(i);
                 AirVector3.Set(touch.position.x, touch.position.y, 0.0f);
-                rayMainCamear = Camera.mainCamera.ScreenPointToRay(AirVector3);
+                rayMainCamera = Camera.mainCamera.ScreenPointToRay(AirVector3);
                 //判断是否点击到UI
-                if (!Physics.Raycast(rayMainCamear, out hit, entityType.CameraToUI))
+                if (!Physics.Raycast(rayMainCamera, out hit, entityType.CameraToUI))
                 {
                     //视角移动
                     if (entityType.TouchNum == -1)
@@ -967,7 +967,7 @@ public class ActorRole_FireState : State<ActorRole>
 public class ActorRole_FireInTheHoleState : State<ActorRole>
 {
     static ActorRole_FireInTheHoleState instance;
-    Ray rayMainCamear;//发射射线
+    Ray rayMainCamera;//发射射线
     RaycastHit hit;
     Vector3 AirVector3 = new Vector3();
     public ActorRole_FireInTheHoleState() { }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ActorRole_ReloadingState : State<ActorRole>
 {
-    Ray rayMainCamear;
+    Ray rayMainCamera;
     RaycastHit hit;
 
     Vector3 AirVector3;
@@ -84,10 +84,10 @@ public class ActorRole_ReloadingState : State<ActorRole>
             {
                 Touch touch = Input.GetTouch(i);
                 AirVector3.Set(touch.position.x, touch.position.y, 0.0f);
-                rayMainCamear = Camera.mainCamera.ScreenPointToRay(AirVector3);
+                rayMainCamera = Camera.mainCamera.ScreenPointToRay(AirVector3);
                 // A touch that hits something within CameraToUI is treated as a UI press and never
                 // takes control of the sight.
-                if (Physics.Raycast(rayMainCamear, out hit, (float)entityType.CameraToUI))
+                if (Physics.Raycast(rayMainCamera, out hit, (float)entityType.CameraToUI))
                 {
                 }
                 else if (entityType.TouchNum == -1)

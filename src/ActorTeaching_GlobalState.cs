@@ -65,7 +65,7 @@ public class ActorTeaching_GlobalState : State<ActorTeaching>
 			
 			case T_ACTORSTATE.T_ACTORSTATE_HP:{
 				if(entityType.TeachingState == T_ACTORSTATE.T_ACTORSTATE_IDLESTATE && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER){
-					Player.GetPlayer().SetTechingHp(false);
+					Player.GetPlayer().SetTeachingHp(false);
 					entityType.TeachingState = T_ACTORSTATE.T_ACTORSTATE_HP;
 					entityType.GetFSM().ChangeState(ActorTeaching_HpState.Instance());
 				}

@@ -71,7 +71,7 @@ public class ActorTeaching_ReLoading : State<ActorTeaching>
         // it; z -64 keeps it in front of the UI.
         entity.arrow.Star(new UnityEngine.Vector3(entity.ReloadingBut[0].transform.position.x - 60.0f, entity.ReloadingBut[0].transform.position.y - 60.0f, -64.0f), false, ARROW_DIR.RIGHT_UP);
 		UnityEngine.Debug.Log("装弹教学");
-		Player.GetPlayer().SetTechingReLoading(false);
+		Player.GetPlayer().SetTeachingReLoading(false);
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ public class EntityManager
         return entity;
     }
 
-    public void RmoveAllEntity()
+    public void RemoveAllEntity()
     {
         entities.Clear();
     }

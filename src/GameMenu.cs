@@ -373,7 +373,7 @@ public class GameMenu : MonoBehaviour {
 		{
 			Role.role.Grenade[i] = Num;
 			Player.player.SetGrenadeNum(i,Num);
-			Player.player.SetSEDGrenadeID(i,1);
+			Player.player.SetSelectedGrenadeID(i,1);
 		}
 		GuiC.ReGrenadeNum();
 		MenuPanel.Dismiss();

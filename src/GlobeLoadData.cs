@@ -40,7 +40,7 @@ public class GlobeLoadData
 	public static void LoadToMenu()
 	{	
 		//清空实体管理器里面的所有 回去时为了切换摄像机的时候看不到旧的界面
-		EntityManager.Instance().RmoveAllEntity();
+		EntityManager.Instance().RemoveAllEntity();
 		//角色从战斗返回时对状态及信息的存储
 		Player.GetPlayer().SetGunBullet();
 		// Battle counts are copied back into Player before the scene changes, so they survive the

@@ -89,7 +89,7 @@ public class Grenade : MonoBehaviour
         for (int i = 0; i < mons.Length; i++)
         {
             Vector3 p = mons[i].transform.position;
-            if (mons[i].isDieding || Vector2.Distance(new Vector2(p.x, p.y), new Vector2(toX, toY)) > Radius)
+            if (mons[i].isDying || Vector2.Distance(new Vector2(p.x, p.y), new Vector2(toX, toY)) > Radius)
             {
                 continue;
             }

@@ -74,10 +74,10 @@ public class GunControl : MonoBehaviour
         // The level's first round records its gun type; a round from another type clears isOnceGun.
         if (Role.GetRole().FireNum == 0)
         {
-            Role.GetRole().FistGunTyep = Role.GetRole().CurrentGunType;
+            Role.GetRole().FirstGunType = Role.GetRole().CurrentGunType;
             Role.GetRole().isOnceGun = true;
         }
-        else if (Role.GetRole().FistGunTyep != Role.GetRole().CurrentGunType)
+        else if (Role.GetRole().FirstGunType != Role.GetRole().CurrentGunType)
         {
             Role.GetRole().isOnceGun = false;
         }
@@ -102,7 +102,7 @@ public class GunControl : MonoBehaviour
             {
                 m = hits[i].collider.transform.parent.GetComponent<ActorMonsters>();
             }
-            if (m != null && !m.isDieding && (mon == null || hits[i].distance < hit.distance))
+            if (m != null && !m.isDying && (mon == null || hits[i].distance < hit.distance))
             {
                 mon = m;
                 hit = hits[i];

@@ -14,7 +14,7 @@ public class LoadGunInfor
     /// </summary>
     public static ArrayList listArrays = new ArrayList();
     public static ArrayList DropLV_one;
-    public static ArrayList DropLV_tow;
+    public static ArrayList DropLV_two;
     public static ArrayList DropLV_three;
     public static ArrayList DropLV_four;
     public GunInfor guninfor;
@@ -27,7 +27,7 @@ public class LoadGunInfor
         if (listArrays.Count == 0)
         {
             DropLV_one = new ArrayList();
-            DropLV_tow = new ArrayList();
+            DropLV_two = new ArrayList();
             DropLV_three = new ArrayList();
             DropLV_four = new ArrayList();
             loadAllResources("GunInfor", listArrays);
@@ -55,7 +55,7 @@ public class LoadGunInfor
         if (listArrays.Count == 0)
         {
             DropLV_one = new ArrayList();
-            DropLV_tow = new ArrayList();
+            DropLV_two = new ArrayList();
             DropLV_three = new ArrayList();
             DropLV_four = new ArrayList();
             loadAllResources("GunInfor", listArrays);
@@ -75,7 +75,7 @@ public class LoadGunInfor
         if (listArrays.Count == 0)
         {
             DropLV_one = new ArrayList();
-            DropLV_tow = new ArrayList();
+            DropLV_two = new ArrayList();
             DropLV_three = new ArrayList();
             DropLV_four = new ArrayList();
             loadAllResources("GunInfor", listArrays);
@@ -83,12 +83,12 @@ public class LoadGunInfor
         ArrayList gunIDs = new ArrayList();
         for (int i = 0; i < listArrays.Count; i++)
         {
-            GunInfor gunInfra = (GunInfor)listArrays[i];
+            GunInfor gunInfor = (GunInfor)listArrays[i];
 
             if (GunType != -1)
             {
 
-                if (gunInfra.Type != GunType)
+                if (gunInfor.Type != GunType)
                 {
                     continue;
                 }
@@ -96,7 +96,7 @@ public class LoadGunInfor
 
             if (isHave != -1)
             {
-                if (gunInfra.isHave != isHave)
+                if (gunInfor.isHave != isHave)
                 {
                     continue;
                 }
@@ -104,7 +104,7 @@ public class LoadGunInfor
 
             // Any nonzero Money, including -1, counts as "other way" (1); only a price of 0 counts
             // as directly obtainable (0).
-            int GetTypeT = gunInfra.Money == 0 ? 0 : 1;
+            int GetTypeT = gunInfor.Money == 0 ? 0 : 1;
 
             if (GetType != -1)
             {
@@ -113,7 +113,7 @@ public class LoadGunInfor
                     continue;
                 }
             }
-            gunIDs.Add(gunInfra);
+            gunIDs.Add(gunInfor);
 
         }
         // Asking for type 1 never returns an empty list; the first loaded record is added as a
@@ -215,7 +215,7 @@ public class LoadGunInfor
                         DropLV_one.Add(mGunInfor);
                         break;
                     case 2:
-                        DropLV_tow.Add(mGunInfor);
+                        DropLV_two.Add(mGunInfor);
                         break;
                     case 3:
                         DropLV_three.Add(mGunInfor);

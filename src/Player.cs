@@ -162,7 +162,7 @@ public class Player
         Save("GrenadeNum" + i, n);
     }
 
-    public void SetSEDGrenadeID(int i, int v)
+    public void SetSelectedGrenadeID(int i, int v)
     {
         SelectedGrenadeID[i] = v;
         Save("SelectedGrenadeID" + i, v);
@@ -180,13 +180,13 @@ public class Player
         Save("isUPBilling", v);
     }
 
-    public void SetTechingReLoading(bool b)
+    public void SetTeachingReLoading(bool b)
     {
         isTeachingReLoading = b;
         Save("isTeachingReLoading", b ? 1 : 0);
     }
 
-    public void SetTechingHp(bool b)
+    public void SetTeachingHp(bool b)
     {
         isTeachingHp = b;
         Save("isTeachingHp", b ? 1 : 0);

@@ -61,7 +61,7 @@ public class Role
     public int FireNum;
     public int HitNum;
 
-    public int FistGunTyep;
+    public int FirstGunType;
 
     public bool isOnceGun;
 

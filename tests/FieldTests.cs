@@ -81,8 +81,8 @@ public class FieldTests : GameTest
         Assert.Equal("2", Text("GrenadeNum0"));
         Until(() => Object.FindObjectsOfType<Grenade>().Length == 0, 5);
         Engine.Step();
-        Assert.True(two[0].isDieding);
-        Assert.False(two[1].isDieding);
+        Assert.True(two[0].isDying);
+        Assert.False(two[1].isDying);
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public abstract class GameTest : System.IDisposable
         ActorRole.acRole = null;
         Easy2DControl.EasyC = null;
         About_and_Help.about_and_help = null;
-        EntityManager.Instance().RmoveAllEntity();
+        EntityManager.Instance().RemoveAllEntity();
         LoadGunInfor.listArrays.Clear();
         GlobeLoadData.isBilling = true;
         Billing.GetBilling().AnswerPaidForTest(false);
@@ -73,8 +73,8 @@ public abstract class GameTest : System.IDisposable
     protected static void Veteran()
     {
         Player p = Player.GetPlayer();
-        p.SetTechingReLoading(false);
-        p.SetTechingHp(false);
+        p.SetTeachingReLoading(false);
+        p.SetTeachingHp(false);
         p.SetTeachingDrug(false);
         p.SetTeachingFire(false);
         p.SetTeachingGrenade(false);

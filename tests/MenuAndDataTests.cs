@@ -68,7 +68,7 @@ public class MenuAndDataTests : GameTest
         GunInfor[] guns = all.Cast<GunInfor>().ToArray();
         Assert.Equal(Enumerable.Range(0, guns.Length), guns.Select(g => g.ID));
         Assert.All(guns, g => Assert.Equal(g.Money == -1 || g.ID == 4 ? 1 : 0, g.isHave));
-        Assert.All(new[] { LoadGunInfor.DropLV_one, LoadGunInfor.DropLV_tow, LoadGunInfor.DropLV_three, LoadGunInfor.DropLV_four },
+        Assert.All(new[] { LoadGunInfor.DropLV_one, LoadGunInfor.DropLV_two, LoadGunInfor.DropLV_three, LoadGunInfor.DropLV_four },
             tier => Assert.NotEmpty(tier));
         Assert.All(LoadGunInfor.DropLV_four.Cast<GunInfor>(), g => Assert.Equal(4, g.DropLv));
         Assert.All(LoadGunInfor.GetSelectGunListID(1, 1, -1).Cast<GunInfor>(), g => Assert.True(g.Type == 1 && g.isHave == 1));
@@ -86,7 +86,7 @@ public class MenuAndDataTests : GameTest
             PlayerPrefs.FilePath = file;
             Player.GetPlayer().SetMoney(1234);
             Player.GetPlayer().SetGrenadeNum(2, 7);
-            Player.GetPlayer().SetTechingHp(false);
+            Player.GetPlayer().SetTeachingHp(false);
             Engine.Reset();
             Player.player = null;
             PlayerPrefs.FilePath = file;

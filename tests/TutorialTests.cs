@@ -52,7 +52,7 @@ public class TutorialTests : GameTest
         float end = Time.time + 600;
         while (Game().GameState != G_ACTORSTATE.G_ACTORSTATE_GAMEOVER)
         {
-            ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDieding);
+            ActorMonsters target = System.Array.Find(Monsters(), m => !m.isDying);
             if (Game().KillNum < hits && target != null && Time.time >= from)
             {
                 target.mon.M_HP = 0;
@@ -106,7 +106,7 @@ public class TutorialTests : GameTest
         Until(() => Shown("TeachingPanel"), 20);
         Assert.Equal(Talks()[1][2], Text("TeachingText"));
         Assert.Equal(3, Game().ArrowNum);
-        ActorMonsters other = System.Array.Find(Monsters(), m => m != first && !m.isDieding);
+        ActorMonsters other = System.Array.Find(Monsters(), m => m != first && !m.isDying);
         Vector3 pos = other.transform.position;
         Engine.Run(1);
         Assert.Equal(pos, other.transform.position);
@@ -156,7 +156,7 @@ public class TutorialTests : GameTest
     public void TheReloadLessonEndsWithTheReload()
     {
         Player.GetPlayer().SetTeachingFire(false);
-        Player.GetPlayer().SetTechingHp(false);
+        Player.GetPlayer().SetTeachingHp(false);
         Play(2);
         Role.GetRole().RifleCurrentBullet = 2;
         Do("press FireBut");
