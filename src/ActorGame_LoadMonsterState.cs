@@ -19,10 +19,10 @@ public class ActorGame_LoadMonsterState : State<ActorGame>
         {
             entityType.GroupMonster.transform.position = new Vector3(0, 0, -80);
             MusicManager.Instance.PlaySpe("警报");
-            WordFlash[] gzs = entityType.GroupMonster.GetComponentsInChildren<WordFlash>();
-            for (int i = 0; i < gzs.Length; i++)
+            WordFlash[] flashes = entityType.GroupMonster.GetComponentsInChildren<WordFlash>();
+            for (int i = 0; i < flashes.Length; i++)
             {
-                gzs[i].begin();
+                flashes[i].begin();
             }
             entityType.isWaitLoadMon = true;
             entityType.Invoke("CycleLoadMon", 5f);

@@ -24,7 +24,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
 
     public override void Execute(ActorMonsters entityType)
     {
-        ActorGame aG = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
 
         // isDying makes the death handling below run only once per enemy.
         if (entityType.mon.M_HP <= 0 && !entityType.isDying)
@@ -36,13 +36,13 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
 
             // On level 1 the first kill stops every enemy and the game actor, unless the tutorial
             // is skipped; isloop keeps it to one time.
-            if (GameInfor.GetGameInfor().Game_LevelID == 1 && aG.isloop)
+            if (GameInfor.GetGameInfor().Game_LevelID == 1 && actorGame.isloop)
             {
-                aG.isloop = false;
-                if (!aG.isSkip)
+                actorGame.isloop = false;
+                if (!actorGame.isSkip)
                 {
 
-                    ActorMonsters[] aMs_Temp = aG.MonsterFather.GetComponentsInChildren<ActorMonsters>();
+                    ActorMonsters[] aMs_Temp = actorGame.MonsterFather.GetComponentsInChildren<ActorMonsters>();
 
                     for (int i = 0; i < aMs_Temp.Length; i++)
                     {
@@ -53,14 +53,14 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
                 }
             }
 
-            aG.HitMonNum++;
+            actorGame.HitMonNum++;
 
             MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, entityType.ID, (int)MESSAGE_TYPE.MSG_MONSTER_DIEING, entityType, null);
             
             // ID 2 is the tutorial enemy; its death also stops the game actor.
             if (entityType.mon.M_Type == M_TYPE.M_TYPE_TEACHING && entityType.ID - 2 == 0)
             {
-                if (!aG.isSkip)
+                if (!actorGame.isSkip)
                     MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
             }
         }

@@ -22,7 +22,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
     }
 
     public override void Enter(ActorMonsters entityType) {
-        ActorGame aG = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
 
         if (entityType.mon.M_Type != M_TYPE.M_TYPE_TEACHING)
         {
@@ -48,7 +48,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
 
             // Teaching enemies other than ID 2, or any when skipping, die by themselves after 4
             // seconds.
-            if (entityType.ID - 2 != 0 || aG.isSkip)
+            if (entityType.ID - 2 != 0 || actorGame.isSkip)
             {
                 entityType.Invoke("InvokTeaching", 4);
             }
@@ -59,7 +59,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
     }
 
     public override void Execute(ActorMonsters entityType) {
-        ActorGame aG = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
         if (entityType.mon.M_Type == M_TYPE.M_TYPE_TEACHING && isRotation)
         {
             // Eases 15 percent of the way to upright each frame; it counts as done once within 1
@@ -71,7 +71,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
             if (Vector3.Distance(new Vector3(0, 0, 0), entityType.transform.eulerAngles) < 1)
             {
 
-                if (entityType.ID - 2 == 0 && !aG.isSkip)
+                if (entityType.ID - 2 == 0 && !actorGame.isSkip)
                 {
                     MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
                     Debug.Log("ccc");
@@ -81,7 +81,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
             }
         }
 
-        if (entityType.mon.M_Type == M_TYPE.M_TYPE_TEACHING && !isRotation && entityType.ID - 2 == 0 && !isHeadshot && aG.GameState != G_ACTORSTATE.G_ACTORSTATE_TEACHING && !aG.isSkip)
+        if (entityType.mon.M_Type == M_TYPE.M_TYPE_TEACHING && !isRotation && entityType.ID - 2 == 0 && !isHeadshot && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_TEACHING && !actorGame.isSkip)
         {
 
             // The tutorial waits until the sight is within 30 units of the head part "Mon_Toubu",

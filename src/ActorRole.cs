@@ -242,16 +242,16 @@ public class ActorRole : BaseGameEntity
                     // The throw starts 80 units above the gun sight at z -10. toX and toY repeat
                     // that point, so Calculate gets the same target.
                     airV3.Set(gunControl.gunInstance.transform.position.x, gunControl.gunInstance.transform.position.y + 80, -10f);
-                    GameObject manK = (GameObject)GameObject.Instantiate(GrenadeAnim, airV3, Quaternion.identity);
-                    manK.transform.parent = GrenageFather.transform;
-                    manK.GetComponent<Grenade>().GrenadeType = Role.GetRole().CurrentGrenadeType;
-                    manK.GetComponent<Grenade>().SpeciallyFather = SpeciallyFather;
-                    manK.GetComponent<Grenade>().MonsterFather = MonsterFather;
-                    manK.GetComponent<Grenade>().toX = gunControl.gunInstance.transform.position.x;
-                    manK.GetComponent<Grenade>().toY = gunControl.gunInstance.transform.position.y + 80;
+                    GameObject grenade = (GameObject)GameObject.Instantiate(GrenadeAnim, airV3, Quaternion.identity);
+                    grenade.transform.parent = GrenageFather.transform;
+                    grenade.GetComponent<Grenade>().GrenadeType = Role.GetRole().CurrentGrenadeType;
+                    grenade.GetComponent<Grenade>().SpeciallyFather = SpeciallyFather;
+                    grenade.GetComponent<Grenade>().MonsterFather = MonsterFather;
+                    grenade.GetComponent<Grenade>().toX = gunControl.gunInstance.transform.position.x;
+                    grenade.GetComponent<Grenade>().toY = gunControl.gunInstance.transform.position.y + 80;
                     // Calculate runs last because it reads the type, parents and target set on the
                     // lines above.
-                    manK.GetComponent<Grenade>().Calculate();
+                    grenade.GetComponent<Grenade>().Calculate();
                 }
                 else
                 {
@@ -260,7 +260,7 @@ public class ActorRole : BaseGameEntity
                     {
                         // For each grenade type stocked at 9, the type counts if it is not
                         // selected, or if it is selected and the role's own count is also 9.
-                        int BUGcount = 0;
+                        int fullTypes = 0;
                         for (int i = 0; i < Player.player.GrenadeNum.Length; i++)
                         {
                             if (Player.player.GrenadeNum[i] == 9)
@@ -269,19 +269,19 @@ public class ActorRole : BaseGameEntity
                                 {
                                     if (Role.GetRole().Grenade[i] == 9)
                                     {
-                                        BUGcount++;
+                                        fullTypes++;
                                     }
                                 }
                                 else
                                 {
-                                    BUGcount++;
+                                    fullTypes++;
                                 }
                             }
                         }
                         // When all three types count, every type is equipped and set to 9, and a
                         // notice is shown instead of the purchase. This skips selling grenades the
                         // player is already full on.
-                        if (BUGcount == 3)
+                        if (fullTypes == 3)
                         {
                             for (int i = 0; i < Player.player.GrenadeNum.Length;i++ )
                             {

@@ -260,59 +260,59 @@ public class CheckOut : MonoBehaviour {
 	/// </summary>
 	public string IntToTime(int Num)
 	{
-		string Balas = string.Empty;  
+		string time = string.Empty;  
 		if(Num >=3600)
 		{
-			int Fzhao = Num / 3600;
-			if(Fzhao > 9)
+			int hours = Num / 3600;
+			if(hours > 9)
 			{
-				Balas = Fzhao.ToString() + ":";
+				time = hours.ToString() + ":";
 			}
 			else
 			{
-				Balas = "0" + Fzhao.ToString() + ":";
+				time = "0" + hours.ToString() + ":";
 			}
-			Num -= 3600 * Fzhao;
+			Num -= 3600 * hours;
 		}
 		if(Num >= 60)
 		{
-			int zhao = Num / 60;
-			if(zhao > 9)
+			int minutes = Num / 60;
+			if(minutes > 9)
 			{
-				Balas = Balas + zhao.ToString() + ":";
+				time = time + minutes.ToString() + ":";
 			}
 			else
 			{
-				Balas = Balas + "0" + zhao.ToString() + ":";
+				time = time + "0" + minutes.ToString() + ":";
 			}
-			Num -= 60 * zhao;
+			Num -= 60 * minutes;
 		}
 		else
 		{
-			Balas = Balas + "00:";
+			time = time + "00:";
 		}
 		if(Num > 0)
 		{
-			int zhao = Num;
-			if(zhao > 9)
+			int seconds = Num;
+			if(seconds > 9)
 			{
-				Balas = Balas +  zhao.ToString();
+				time = time +  seconds.ToString();
 			}
 			else
 			{
-				Balas = Balas +"0"+ zhao.ToString();
+				time = time +"0"+ seconds.ToString();
 			}
 			
 		}
 		else if(Num == 0)
 		{
-			Balas = Balas + "00";
+			time = time + "00";
 		}
 		else
 		{
 			Debug.LogError("算错了" + Num);
 		}
-		return Balas;
+		return time;
 	}
 	
 #region

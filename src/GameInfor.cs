@@ -197,27 +197,27 @@ public class GameInfor
             GameObject obj;
             if (Game_LevelID < 2)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameScenes_" + Game_LevelID));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/GameScenes/GameScenes_" + Game_LevelID));
             }
             else if (Game_LevelID < 7)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level1"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/GameScenes/GameSence_Level1"));
             }
             else if (Game_LevelID < 12)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level2"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/GameScenes/GameSence_Level2"));
             }
             else if (Game_LevelID < 17)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level3"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/GameScenes/GameSence_Level3"));
             }
             else if (Game_LevelID < 22)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level4"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/GameScenes/GameSence_Level4"));
             }
             else
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level5"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/GameScenes/GameSence_Level5"));
             }
 
             obj.transform.parent = GameMenu.GetGameMenu().GameUIManager.transform;
@@ -231,27 +231,27 @@ public class GameInfor
             GameObject obj;
             if (Game_LevelID < 2)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint" + Game_LevelID));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/BirthPoint/BirthPoint" + Game_LevelID));
             }
             else if (Game_LevelID < 7)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint2"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/BirthPoint/BirthPoint2"));
             }
             else if (Game_LevelID < 12)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint3"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/BirthPoint/BirthPoint3"));
             }
             else if (Game_LevelID < 17)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint4"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/BirthPoint/BirthPoint4"));
             }
             else if (Game_LevelID < 22)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint5"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/BirthPoint/BirthPoint5"));
             }
             else
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint6"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/BirthPoint/BirthPoint6"));
             }
 
             obj.transform.parent = GameMenu.GetGameMenu().BirthPointF.transform;
@@ -264,27 +264,27 @@ public class GameInfor
             GameObject obj;
             if (Game_LevelID < 2)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint" + Game_LevelID));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/FiringPoint/FiringPoint" + Game_LevelID));
             }
             else if (Game_LevelID < 7)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint2"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/FiringPoint/FiringPoint2"));
             }
             else if (Game_LevelID < 12)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint3"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/FiringPoint/FiringPoint3"));
             }
             else if (Game_LevelID < 17)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint4"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/FiringPoint/FiringPoint4"));
             }
             else if (Game_LevelID < 22)
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint5"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/FiringPoint/FiringPoint5"));
             }
             else
             {
-                obj = GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint6"));
+                obj = GameMenu.GetGameMenu().Clone(Resources.Load("Prefab/FiringPoint/FiringPoint6"));
             }
 
             obj.transform.parent = GameMenu.GetGameMenu().FiringPointF.transform;

@@ -53,18 +53,18 @@ public class GameMenu : MonoBehaviour {
 	void Start () 
 	{
         Menu = this;
-		UIButton[] UB = MenuPanel.GetComponentsInChildren<UIButton>();
-		for (int i = 0; i < UB.Length; i++) {
-			UB[i].SetValueChangedDelegate(Listener);
+		UIButton[] menuButs = MenuPanel.GetComponentsInChildren<UIButton>();
+		for (int i = 0; i < menuButs.Length; i++) {
+			menuButs[i].SetValueChangedDelegate(Listener);
 		}
-		UIButton[] WB = ToMenuWarnPanel.GetComponentsInChildren<UIButton>();
-		for (int i = 0; i < WB.Length; i++) {
-			WB[i].SetValueChangedDelegate(Listener);
+		UIButton[] toMenuWarnButs = ToMenuWarnPanel.GetComponentsInChildren<UIButton>();
+		for (int i = 0; i < toMenuWarnButs.Length; i++) {
+			toMenuWarnButs[i].SetValueChangedDelegate(Listener);
 		}
-		UIButton[] MP = WarnPanel.GetComponentsInChildren<UIButton>();
-		for (int i = 0; i < MP.Length; i++) 
+		UIButton[] warnButs = WarnPanel.GetComponentsInChildren<UIButton>();
+		for (int i = 0; i < warnButs.Length; i++) 
 		{
-			MP[i].SetValueChangedDelegate(Listener);
+			warnButs[i].SetValueChangedDelegate(Listener);
 		}
 		YONNoBut.SetValueChangedDelegate(Listener);
 		YONYesBut.SetValueChangedDelegate(Listener);
@@ -224,10 +224,10 @@ public class GameMenu : MonoBehaviour {
 				{
 					case 0:
 						MonoSingletonDontDestroy<MusicManager>.Instance.PlaySpe("按键_响应声效");
-						ActorGame AG = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+						ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
 						// Kill count is saved before leaving the scene, since the scene change
 						// ends this game session.
-						Player.GetPlayer().SetAllKillMon(AG.AllKillMon);
+						Player.GetPlayer().SetAllKillMon(actorGame.AllKillMon);
 						GlobeLoadData.BrPanelName = "SectionSelectPanel";
 						GlobeLoadData.StarLevel = 0;
 						GlobeLoadData.isLifeWin = false;
@@ -288,7 +288,7 @@ public class GameMenu : MonoBehaviour {
 		}
 	}
 	
-	public GameObject KeLong(UnityEngine.Object obj)
+	public GameObject Clone(UnityEngine.Object obj)
 	{
        GameObject go = Instantiate(obj) as GameObject;
        return go;

@@ -114,8 +114,8 @@ public class TeachingControl : UnityEngine.MonoBehaviour
 					// Level 1 also resumes the game object, which has entity id 0.
 					if (GameInfor.GetGameInfor().Game_LevelID == 1)
 					{
-						ActorGame a = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
-						ActorGame_GlobalState.Instance().GameContinue(a);
+						ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+						ActorGame_GlobalState.Instance().GameContinue(actorGame);
 					}
 				}
                 break;
@@ -130,8 +130,8 @@ public class TeachingControl : UnityEngine.MonoBehaviour
 						null);
 				if (GameInfor.GetGameInfor().Game_LevelID == 1)
 				{
-					ActorGame a = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
-					ActorGame_GlobalState.Instance().GameContinue(a);
+					ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+					ActorGame_GlobalState.Instance().GameContinue(actorGame);
 				}
                 break;
 

@@ -6,9 +6,9 @@ public class UpdataCamera2D : UnityEngine.MonoBehaviour
 {
     void Start()
     {
-        float a1 = UnityEngine.Screen.height;
-        float a2 = UnityEngine.Screen.width;
-        float a = (float)(((float)a1 / a2 )/ 0.6 * 240.0);
+        float height = UnityEngine.Screen.height;
+        float width = UnityEngine.Screen.width;
+        float a = (float)(((float)height / width )/ 0.6 * 240.0);
         UnityEngine.Camera.mainCamera.orthographicSize = a;
     }
 
