@@ -52,7 +52,7 @@ public class ActorGame : BaseGameEntity
         // The global state runs before the current state each update, so the HP check and message
         // routing apply in every state.
         actorGame = new StateMachine<ActorGame>(this);
-        SetID(0);
+        SetID((int)EActorRole.EActorRole_Game);
 
         actorGame.SetGlobalStateState(ActorGame_GlobalState.Instance());
 
@@ -244,8 +244,8 @@ public class ActorGame : BaseGameEntity
         ActorMonsters[] mon = MonsterFather.GetComponentsInChildren<ActorMonsters>();
         for (int i = 0; i < mon.Length; i++)
         {
-            // Message 6 goes to every live monster; AllMonContinue sends 8 to undo it.
-            MessageDispatcher.Instance().DispatchMessage(0, ID(), mon[i].ID, 6, this, null);
+            // MSG_MONSTER_TEACHING goes to every live monster; AllMonContinue sends MSG_TEACHING_HIT to undo it.
+            MessageDispatcher.Instance().DispatchMessage(0, ID(), mon[i].ID, (int)MESSAGE_TYPE.MSG_MONSTER_TEACHING, this, null);
         }
     }
     public void AllMonContinue()
@@ -253,7 +253,7 @@ public class ActorGame : BaseGameEntity
         ActorMonsters[] mon = MonsterFather.GetComponentsInChildren<ActorMonsters>();
         for (int i = 0; i < mon.Length; i++)
         {
-            MessageDispatcher.Instance().DispatchMessage(0, ID(), mon[i].ID, 8, this, null);
+            MessageDispatcher.Instance().DispatchMessage(0, ID(), mon[i].ID, (int)MESSAGE_TYPE.MSG_TEACHING_HIT, this, null);
         }
     }
 

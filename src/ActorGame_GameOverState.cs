@@ -102,6 +102,6 @@ public class ActorGame_GameOverState : State<ActorGame>
         ActorRole.acRole.GuiC.AnimBleedSpe();
         // After a paid revive, HP is restored to 100 before the message to itself is sent.
         Role.GetRole().RoleHP = 100;
-        MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), entityType.ID(), 1, entityType, null);
+        MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), entityType.ID(), (int)G_ACTORSTATE.G_ACTORSTATE_GAME, entityType, null);
     }
 }

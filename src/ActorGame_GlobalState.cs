@@ -119,16 +119,16 @@ public class ActorGame_GlobalState : State<ActorGame>
     public void GameContinue(ActorGame entityType)
     {
 
-        // Sends message 7 to entity 2 and message 8 to every monster; this is the counterpart of
-        // the pause messages sent on entering the stop state.
-        MessageDispatcher.Instance().DispatchMessage(0, 0, 2,
-            7, entityType, null);
+        // Sends ACTORROLE_STOPSTATE to the player and MSG_TEACHING_HIT to every monster; this is the
+        // counterpart of the pause messages sent on entering the stop state.
+        MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Game, (int)EActorRole.EActorRole_Role,
+            (int)ACTORROLE_STATE.ACTORROLE_STOPSTATE, entityType, null);
         //怪物速度回归
         mon = entityType.MonsterFather.GetComponentsInChildren<ActorMonsters>();
 
         for (int i = 0; i < mon.Length; i++)
         {
-            MessageDispatcher.Instance().DispatchMessage(0, 0, mon[i].ID, 8, entityType, null);
+            MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Game, mon[i].ID, (int)MESSAGE_TYPE.MSG_TEACHING_HIT, entityType, null);
         }
     }
 }

@@ -62,7 +62,7 @@ public class ActorGame_LoadMonsterState : State<ActorGame>
             entityType.GroupMonster.transform.position = new Vector3(0, -500, -80);
             if (Player.GetPlayer().isTeachingGrenade)
             {
-                MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), 1, 5,
+                MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_GRENADE,
                    entityType, null);
             }
 

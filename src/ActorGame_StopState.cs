@@ -19,14 +19,14 @@ public class ActorGame_StopState : State<ActorGame>
     }
     public override void Enter(ActorGame entityType)
     {
-        // Pause sends the stop message to entity 2 and message 3 to each monster, and records
+        // Pause sends the stop message to the player and MSG_ACTOR_STOP to each monster, and records
         // whether a delayed wave was pending.
-        MessageDispatcher.Instance().DispatchMessage(0, 0, 2, (int)(G_ACTORSTATE.G_ACTORSTATE_STOP), entityType, null);
+        MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Game, (int)EActorRole.EActorRole_Role, (int)(G_ACTORSTATE.G_ACTORSTATE_STOP), entityType, null);
         mon = entityType.MonsterFather.GetComponentsInChildren<ActorMonsters>();
         monlength = mon.Length;
         for (int i = 0; i < mon.Length; i++)
         {
-            MessageDispatcher.Instance().DispatchMessage(0, 0, mon[i].ID, 3, entityType, null);
+            MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Game, mon[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
         }
         isCycleLoadMon = entityType.IsInvoking("CycleLoadMon");
         if (isCycleLoadMon)
@@ -45,7 +45,7 @@ public class ActorGame_StopState : State<ActorGame>
         {
             for (int i = 0; i < mon.Length; i++)
             {
-                MessageDispatcher.Instance().DispatchMessage(0, 0, mon[i].ID, 3, entityType, null);
+                MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Game, mon[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
             }
         }
         base.Execute(entityType);
@@ -60,8 +60,8 @@ public class ActorGame_StopState : State<ActorGame>
             entityType.CycleLoadMon();
             if (Player.GetPlayer().isTeachingGrenade)
             {
-                MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), 1,
-                     5, entityType, null);
+                MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), (int)EActorRole.EActorRole_Teaching,
+                     (int)T_ACTORSTATE.T_ACTORSTATE_GRENADE, entityType, null);
             }
         }
         base.Exit(entityType);

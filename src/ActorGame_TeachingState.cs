@@ -52,7 +52,7 @@ public class ActorGame_TeachingState : State<ActorGame>
                         }
                         else
                         {
-                            MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), 2, (int)G_ACTORSTATE.G_ACTORSTATE_STOP, entityType, null);
+                            MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), (int)EActorRole.EActorRole_Role, (int)G_ACTORSTATE.G_ACTORSTATE_STOP, entityType, null);
                         }
                         MessageDispatcher.Instance().DispatchMessage(0, entityType.ID(), entityType.ID(), (int)G_ACTORSTATE.G_ACTORSTATE_START, entityType, null);
                     }

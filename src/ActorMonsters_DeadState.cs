@@ -37,7 +37,7 @@ public class ActorMonsters_DeadState : State<ActorMonsters>
         // Killed, not timed out (teaching targets also die after a while).
         if (entityType.mon.M_HP <= 0)
         {
-            MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 2, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_INTEGRAL_ADD, entityType, 300 + (entityType.IsHeadShot ? 60 : 0));
+            MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Role, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_INTEGRAL_ADD, entityType, 300 + (entityType.IsHeadShot ? 60 : 0));
         }
         // Leaves time for the death animation.
         entityType.Invoke("Died", 0.5f);

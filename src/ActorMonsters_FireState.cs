@@ -23,7 +23,7 @@ public class ActorMonsters_FireState : State<ActorMonsters>
         entityType.anim.Play(entityType.transform.name + "_Fire" + (entityType.FireType + 1));
         // Moves on once the shot has played; a pause, or the lesson the hit may open, cancels it.
         entityType.Invoke("M_MoveMes", 0.5f);
-        MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 2, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_HP_DESS, entityType, entityType.mon.M_Damage);
+        MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Role, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_HP_DESS, entityType, entityType.mon.M_Damage);
         MusicManager.Instance.PlaySpe("Npc_Fire");
         base.Enter(entityType);
     }

@@ -24,13 +24,13 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
 
     public override void Execute(ActorMonsters entityType)
     {
-        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
 
         // isDying makes the death handling below run only once per enemy.
         if (entityType.mon.M_HP <= 0 && !entityType.isDying)
         {
             entityType.isDying = true;
-            MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_MONSTER_DIEED, entityType, null);
+            MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Game, (int)MESSAGE_TYPE.MSG_MONSTER_DIEED, entityType, null);
 
 
 
@@ -46,10 +46,10 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
 
                     for (int i = 0; i < aMs_Temp.Length; i++)
                     {
-                        MessageDispatcher.Instance().DispatchMessage(0.0f, 0, aMs_Temp[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
+                        MessageDispatcher.Instance().DispatchMessage(0.0f, (int)EActorRole.EActorRole_Game, aMs_Temp[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
                     }
 
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Game, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
                 }
             }
 
@@ -61,7 +61,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             if (entityType.mon.M_Type == M_TYPE.M_TYPE_TEACHING && entityType.ID - 2 == 0)
             {
                 if (!actorGame.isSkip)
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Game, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
             }
         }
 
@@ -99,7 +99,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             // After the change, so the fire lesson's hold cancels the shot that FireWait schedules.
             if(Player.GetPlayer().isTeachingFire && entityType.isGetTo && entityType.ID == 3 )//教学话怪物射击提醒
             {
-                MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)MESSAGE_TYPE.MSG_TEACHING, (int)MESSAGE_TYPE.MSG_TEACHING_INFO, entityType, T_MSG.T_MSG_FIRE_One);
+                MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Teaching, (int)MESSAGE_TYPE.MSG_TEACHING_INFO, entityType, T_MSG.T_MSG_FIRE_One);
             }
                        
           
@@ -154,7 +154,7 @@ public class ActorMonsters_GlobalState : State<ActorMonsters>
             if (!entityType.IsHeadShot)
             {
                 entityType.LoadHeadshotSpe(new Vector3(entityType.transform.position.x, entityType.transform.position.y, 0), ActorRole.acRole.SpeciallyFather.transform);
-                MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_HEADSHOT_OK, entityType, null);
+                MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Game, (int)MESSAGE_TYPE.MSG_HEADSHOT_OK, entityType, null);
             }
             entityType.IsHeadShot = true;
 

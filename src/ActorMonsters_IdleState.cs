@@ -22,7 +22,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
     }
 
     public override void Enter(ActorMonsters entityType) {
-        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
 
         if (entityType.mon.M_Type != M_TYPE.M_TYPE_TEACHING)
         {
@@ -59,7 +59,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
     }
 
     public override void Execute(ActorMonsters entityType) {
-        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
         if (entityType.mon.M_Type == M_TYPE.M_TYPE_TEACHING && isRotation)
         {
             // Eases 15 percent of the way to upright each frame; it counts as done once within 1
@@ -73,7 +73,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
 
                 if (entityType.ID - 2 == 0 && !actorGame.isSkip)
                 {
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Game, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
                     Debug.Log("ccc");
                 }
 
@@ -88,7 +88,7 @@ public class ActorMonsters_IdleState : State<ActorMonsters> {
             // then pauses the game once.
             if (Vector2.Distance(new Vector2(entityType.transform.Find("Mon_Toubu").transform.position.x, entityType.transform.Find("Mon_Toubu").transform.position.y), new Vector2(GunControl.GetGunControl().gunSight.transform.position.x, GunControl.GetGunControl().gunSight.transform.position.y)) < 30)
             {
-                MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, 0, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
+                MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID, (int)EActorRole.EActorRole_Game, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, entityType, null);
                 isHeadshot = true;
 
                 Debug.Log("ccc");

@@ -105,16 +105,15 @@ public class ActorRole : BaseGameEntity
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+                ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
                 // isStop stops a second pause while one is already open. Pausing is blocked in the
                 // wait state and in the start state (Ready, Go and the first wave's delay).
                 if (!isStop && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_START)
                 {
                     Debug.Log("暂停");
                     isStop = true;
-                    // The message goes to entity 2 (this one, see SetID in ReState), whose global
-                    // state moves to the stop state.
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, 2, 0, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_GAMEPARSE, this, null);
+                    // The message goes to the game, whose global state moves to the stop state.
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, (int)EActorRole.EActorRole_Role, (int)EActorRole.EActorRole_Game, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_GAMEPARSE, this, null);
                     GameMenu.GetGameMenu().BrBG();
                     GameMenu.GetGameMenu().MenuPanel.BringIn();
                 }
@@ -149,7 +148,7 @@ public class ActorRole : BaseGameEntity
                     actTime = 0.0f;
                 }
                 //获取游戏实体
-                ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+                ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
                 //开火
                 if (ptr.active && ActorState == ACTORROLE_STATE.ACTORROLE_IDLESTATE && actorT.TeachingState != T_ACTORSTATE.T_ACTORSTATE_RELOADING
                     && ActorState != ACTORROLE_STATE.ACTORROLE_STOPSTATE && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT)
@@ -173,7 +172,7 @@ public class ActorRole : BaseGameEntity
                 // entity, even if the reload itself is then refused below.
                 if (ptr.active && actorT.TeachingState == T_ACTORSTATE.T_ACTORSTATE_RELOADING)
                 {
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), actorT.ID(), 1, this, (int)1);
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), actorT.ID(), (int)T_ACTORSTATE.T_ACTORSTATE_RELOADING, this, 1);
                 }
                 //换弹
                 if (ptr.active && (ActorState == ACTORROLE_STATE.ACTORROLE_IDLESTATE || ActorState == ACTORROLE_STATE.ACTORROLE_FIRESTATE))
@@ -214,7 +213,7 @@ public class ActorRole : BaseGameEntity
     /// <param name="obj"></param>
     void Listener_s(IUIObject obj)
     {
-        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
         switch (obj.name)
         {
             //扔光雷
@@ -308,11 +307,11 @@ public class ActorRole : BaseGameEntity
                 // and does not read RoleHP_up.
                 if (Role.GetRole().Drug > 0 && Role.GetRole().RoleHP < 100)
                 {
-                    ActorTeaching actorT = (ActorTeaching)EntityManager.Instance().GetEntityFromID(1);
+                    ActorTeaching actorT = (ActorTeaching)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Teaching);
                     //发送急救包教学退出
                     if (actorT.TeachingState == T_ACTORSTATE.T_ACTORSTATE_DRUG)
                     {
-                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), 1, 3, this, T_MSG.T_MSG_DRUG);
+                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_DRUG, this, T_MSG.T_MSG_DRUG);
                     }
                     Role.GetRole().Drug -= 1;
                     GuiC.ReDrugNum();
@@ -371,12 +370,12 @@ public class ActorRole : BaseGameEntity
     //暂停游戏
     public void StopGame()
     {
-        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
         if (!isStop && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_WAIT && actorGame.GameState != G_ACTORSTATE.G_ACTORSTATE_START)
         {
             Debug.Log("暂停");
             isStop = true;
-            MessageDispatcher.Instance().DispatchMessage(0.0f, 2, 0, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_GAMEPARSE, this, null);
+            MessageDispatcher.Instance().DispatchMessage(0.0f, (int)EActorRole.EActorRole_Role, (int)EActorRole.EActorRole_Game, (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_GAMEPARSE, this, null);
             GameMenu.GetGameMenu().BrBG();
             GameMenu.GetGameMenu().MenuPanel.BringIn();
         }
@@ -415,7 +414,7 @@ public class ActorRole : BaseGameEntity
 		actorRole = new StateMachine<ActorRole>(this);
 		// The ID is fixed at 2 because other messages are addressed to entity 2 directly. The ID
 		// must be set before RegisterEntity.
-		SetID(2);
+		SetID((int)EActorRole.EActorRole_Role);
         actorRole.SetGlobalStateState( ActorRole_GlobalState.Instance());//设置全局状态
 		actorRole.SetCurrentState(ActorRole_IdleState.Instance());//设置当前状态
         EntityManager.Instance().RegisterEntity(this);//注册实体
@@ -443,7 +442,7 @@ public class ActorRole : BaseGameEntity
 	public bool Fire(Gun gun)
 	{
          //获取游戏实体
-        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+        ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
         switch (gun.GetGunType())
         {
             //手枪
@@ -454,7 +453,7 @@ public class ActorRole : BaseGameEntity
                     //判断是否在换子弹教学
                     if (Role.GetRole().PistolCurrentBullet == 1 && Player.GetPlayer().isTeachingReLoading && (actorGame.KillNum + 1 <= GameInfor.GetGameInfor().Game_AllMonster))
                     {
-                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), 1, 1, this, T_MSG.T_MSG_RELOADING_One);
+                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_RELOADING, this, T_MSG.T_MSG_RELOADING_One);
                         MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), ID(), (int)ACTORROLE_STATE.ACTORROLE_IDLESTATE, this, null);
                         ActorState = ACTORROLE_STATE.ACTORROLE_IDLESTATE;
                         if (GameGlobalInfor.isTest)
@@ -493,7 +492,7 @@ public class ActorRole : BaseGameEntity
                     //判断是否在换子弹教学
                     if (Role.GetRole().RifleCurrentBullet == 1 && Player.GetPlayer().isTeachingReLoading && (actorGame.KillNum+1<=GameInfor.GetGameInfor().Game_AllMonster))
                     {
-                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), 1, 1, this, T_MSG.T_MSG_RELOADING_One);
+                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_RELOADING, this, T_MSG.T_MSG_RELOADING_One);
                         MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), ID(), (int)ACTORROLE_STATE.ACTORROLE_IDLESTATE, this, null);
                         ActorState = ACTORROLE_STATE.ACTORROLE_IDLESTATE;
                         if (GameGlobalInfor.isTest)
@@ -522,7 +521,7 @@ public class ActorRole : BaseGameEntity
                         //如果是在教学中就直接换回手枪
                         if (Player.GetPlayer().isTeachingReplaceGun)
                         {
-                            MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), 1, 6, this, null);
+                            MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_REPLACEGUN, this, null);
                             return true;
                         }
 
@@ -546,7 +545,7 @@ public class ActorRole : BaseGameEntity
                     //判断是否在换子弹教学
                     if (Role.GetRole().SnipeCurrentBullet == 1 && Player.GetPlayer().isTeachingReLoading && (actorGame.KillNum + 1 <= GameInfor.GetGameInfor().Game_AllMonster))
                     {
-                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), 1, 1, this, T_MSG.T_MSG_RELOADING_One);
+                        MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_RELOADING, this, T_MSG.T_MSG_RELOADING_One);
                         MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), ID(), (int)ACTORROLE_STATE.ACTORROLE_IDLESTATE, this, null);
                         ActorState = ACTORROLE_STATE.ACTORROLE_IDLESTATE;
                         if (GameGlobalInfor.isTest)
@@ -574,7 +573,7 @@ public class ActorRole : BaseGameEntity
                         //如果是在教学中就直接换回手枪
                         if (Player.GetPlayer().isTeachingReplaceGun)
                         {
-                            MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), 1, 6, this, null);
+                            MessageDispatcher.Instance().DispatchMessage(0.0f, ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_REPLACEGUN, this, null);
                             return true;
                         }
 
@@ -764,13 +763,13 @@ public class ActorRole_GlobalState : State<ActorRole>
                 //通知hp教学
                 if (Player.GetPlayer().isTeachingHp)
                 {
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID(), 1, 2, entityType, null);
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_HP, entityType, null);
                 }
 
                 //通知急救教学
                 if (Player.GetPlayer().isTeachingDrug && Role.GetRole().RoleHP < Role.GetRole().RoleHP_up * 0.2f)
                 {
-                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID(), 1, 3, entityType, null);
+                    MessageDispatcher.Instance().DispatchMessage(0.0f, entityType.ID(), (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_DRUG, entityType, null);
                 }
                 return true;
             case (int)G_TELEGRAMTYPE.G_TELEGRAMTYPE_INTEGRAL_ADD:

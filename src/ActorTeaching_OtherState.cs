@@ -27,13 +27,13 @@ public class ActorTeaching_ReLoading : State<ActorTeaching>
     public override void Enter(ActorTeaching entityType)
     {
         entity = entityType;
-        // Message 12 is sent to receiver 0 before this step sets up its own highlight and prompt,
-        // as the trailing comment says, to leave the previous state first.
+        // G_ACTORSTATE_TOTEACHING is sent to the game before this step sets up its own highlight and
+        // prompt, as the trailing comment says, to leave the previous state first.
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entityType.ID(),
-            0,
-            12,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_TOTEACHING,
             entityType, null); // 退出之前的状态；
         // JustHighlight comes before the prompt so the panel appears over the dimmed screen with
         // nothing highlighted yet.
@@ -82,19 +82,19 @@ public class ActorTeaching_ReLoading : State<ActorTeaching>
     {
         entity.DisHighlight();
         entity.arrow.End();
-        // Message 13 to receiver 0 starts the third tutorial phase; the second message, sent to
-        // the entity itself with code 0, follows it so the phase change is dispatched first.
+        // G_ACTORSTATE_CONTINUE_ALLMON to the game starts the third tutorial phase; the second message,
+        // idle to the entity itself, follows it so the phase change is dispatched first.
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entity.ID(),
-            0,
-            13,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_CONTINUE_ALLMON,
             entity, null); // 教学第三阶段
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entity.ID(),
             entity.ID(), // 自己
-            0,
+            (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE,
             entity, null);
     }
 }
@@ -129,8 +129,8 @@ public class ActorTeaching_HpState : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entityType.ID(),
-            0,
-            12,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_TOTEACHING,
             entityType, null); // 退出之前的状态；
         entity.JustHighlight();
         ActorRole.acRole.TC.BrTeaching(true, "呀，被敌人打中了，敌人打中后你将损失血量，当血量为0时即死亡。");
@@ -163,14 +163,14 @@ public class ActorTeaching_HpState : State<ActorTeaching>
             MessageDispatcher.Instance().DispatchMessage(
              0.0f,
              entity.ID(),
-             0,
-             13,
+             (int)EActorRole.EActorRole_Game,
+             (int)G_ACTORSTATE.G_ACTORSTATE_CONTINUE_ALLMON,
              entity, null); // 教学第三阶段
             MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entity.ID(),
             entity.ID(), // 自己
-            0,
+            (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE,
             entity, null);
         }
         
@@ -237,8 +237,8 @@ public class ActorTeaching_DrugState : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entityType.ID(),
-            0,
-            12,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_TOTEACHING,
             entityType, null); // 退出之前的状态；
         entity.JustHighlight();
         ActorRole.acRole.TC.BrTeaching(true, "您的血量过低，快使用医疗包治疗！");
@@ -293,14 +293,14 @@ public class ActorTeaching_DrugState : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
          0.0f,
          entity.ID(),
-         0,
-         13,
+         (int)EActorRole.EActorRole_Game,
+         (int)G_ACTORSTATE.G_ACTORSTATE_CONTINUE_ALLMON,
          entity, null); // 教学第三阶段
         MessageDispatcher.Instance().DispatchMessage(
         0.0f,
         entity.ID(),
         entity.ID(), // 自己
-        0,
+        (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE,
         entity, null);
     }
 }
@@ -334,8 +334,8 @@ public class ActorTeaching_FireState : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entityType.ID(),
-            0,
-            12,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_TOTEACHING,
             entityType, null); // 退出之前的状态；
         entity.JustHighlight();
         ActorRole.acRole.TC.BrTeaching(true, "敌人出现啦，快移动准星瞄准敌人吧！！");
@@ -369,14 +369,14 @@ public class ActorTeaching_FireState : State<ActorTeaching>
             MessageDispatcher.Instance().DispatchMessage(
                     0.0f,
                     entity.ID(),
-                    0,
-                    13,
+                    (int)EActorRole.EActorRole_Game,
+                    (int)G_ACTORSTATE.G_ACTORSTATE_CONTINUE_ALLMON,
                     entity, null); // 教学第三阶段
             MessageDispatcher.Instance().DispatchMessage(
                 0.0f,
                 entity.ID(),
                 entity.ID(), // 自己
-                0,
+                (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE,
                 entity, null);
 		}
         base.Execute(entityType);
@@ -452,8 +452,8 @@ public class ActorTeaching_GrenadeState : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entityType.ID(),
-            0,
-            12,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_TOTEACHING,
             entityType, null); // 退出之前的状态；
         entity.JustHighlight();
 		ActorRole.acRole.TC.BrTeaching(true, "来了一大波敌人，使用手雷可以范围攻击哦.");
@@ -507,14 +507,14 @@ public class ActorTeaching_GrenadeState : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
           0.0f,
           entity.ID(),
-          0,
-          13,
+          (int)EActorRole.EActorRole_Game,
+          (int)G_ACTORSTATE.G_ACTORSTATE_CONTINUE_ALLMON,
           entity, null); // 教学第三阶段
         MessageDispatcher.Instance().DispatchMessage(
         0.0f,
         entity.ID(),
         entity.ID(), // 自己
-        0,
+        (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE,
         entity, null);
     }
 }
@@ -546,8 +546,8 @@ public class ActorTeaching_ReplaceGun : State<ActorTeaching>
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entityType.ID(),
-            0,
-            12,
+            (int)EActorRole.EActorRole_Game,
+            (int)G_ACTORSTATE.G_ACTORSTATE_TOTEACHING,
             entityType, null); // 退出之前的状态；
         entity.JustHighlight();
         ActorRole.acRole.TC.BrTeaching(true, "呀！该武器所有子弹已经用完，快更换武器吧！");

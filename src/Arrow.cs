@@ -72,9 +72,9 @@ public class Arrow : MonoBehaviour {
 			}
 			else
 			{
-				// Fires message 7 after 0.1 seconds once the bounces are done, then resets CurNum
+				// Fires G_ACTORSTATE_NEXT after 0.1 seconds once the bounces are done, then resets CurNum
 				// so the next Star call starts counting from zero.
-				MessageDispatcher.Instance().DispatchMessage(0.1f,0,0,7,this,null);
+				MessageDispatcher.Instance().DispatchMessage(0.1f,(int)EActorRole.EActorRole_Game,(int)EActorRole.EActorRole_Game,(int)G_ACTORSTATE.G_ACTORSTATE_NEXT,this,null);
 				isStar = false;
 				this.gameObject.active = false;
 				CurNum = 0;

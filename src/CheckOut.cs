@@ -153,8 +153,8 @@ public class CheckOut : MonoBehaviour {
 			Role.GetRole().CurrentGrenadeType = CurrentGre;
 			Role.GetRole().CurrentGunType = CurrentGun;
 			GameMenu.GetGameMenu().GuiC.ReSparebullets();
-			MessageDispatcher.Instance().DispatchMessage(0,0,0,11,this,null);  
-			MessageDispatcher.Instance().DispatchMessage(0,0,0,0,this,null); 
+			MessageDispatcher.Instance().DispatchMessage(0,(int)EActorRole.EActorRole_Game,(int)EActorRole.EActorRole_Game,(int)G_ACTORSTATE.G_ACTORSTATE_CLEAR_ALLMON,this,null);  
+			MessageDispatcher.Instance().DispatchMessage(0,(int)EActorRole.EActorRole_Game,(int)EActorRole.EActorRole_Game,(int)G_ACTORSTATE.G_ACTORSTATE_START,this,null); 
 			GameUIManager.Dismiss();
 			GameMenu.GetGameMenu().DismBG();
 			ActorRole.acRole.GuiC.SetBleedZero();

@@ -224,7 +224,7 @@ public class GameMenu : MonoBehaviour {
 				{
 					case 0:
 						MonoSingletonDontDestroy<MusicManager>.Instance.PlaySpe("按键_响应声效");
-						ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+						ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
 						// Kill count is saved before leaving the scene, since the scene change
 						// ends this game session.
 						Player.GetPlayer().SetAllKillMon(actorGame.AllKillMon);
@@ -344,12 +344,12 @@ public class GameMenu : MonoBehaviour {
 	{
 		Debug.Log("继续");
 		ActorRole.acRole.isStop = false;
-		// Resume is sent as a message (arguments 0, 2, 0, 6) rather than a direct call, after
+		// Resume is sent as a G_ACTORSTATE_CONTINUE message rather than a direct call, after
 		// clearing the role's stop flag.
 		MessageDispatcher.Instance().DispatchMessage(0,
-                                                2, 
-                                                0,
-                                                6,
+                                                (int)EActorRole.EActorRole_Role, 
+                                                (int)EActorRole.EActorRole_Game,
+                                                (int)G_ACTORSTATE.G_ACTORSTATE_CONTINUE,
                                                 this,
                                                 null);
 		DismBG();

@@ -110,8 +110,8 @@ public class GameUIControl : MonoBehaviour {
 					if(ActorRole.acRole.actorT.TeachingState == T_ACTORSTATE.T_ACTORSTATE_REPLACEGUN){
 						ActorRole.acRole.actorT.DisHighlight();
 						ActorRole.acRole.actorT.arrow.End();
-						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)ACTORROLE_STATE.ACTORROLE_IDLESTATE, 0, ActorRole.acRole, null);
-						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE, (int)E_ACTORTEACHING_MSG.E_ACTORTEACHING_ARROW, ActorRole.acRole, null);
+						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE, ActorRole.acRole, null);
+						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)EActorRole.EActorRole_Game, (int)E_ACTORTEACHING_MSG.E_ACTORTEACHING_ARROW, ActorRole.acRole, null);
 					}
 				}
 				
@@ -131,8 +131,8 @@ public class GameUIControl : MonoBehaviour {
 					if(ActorRole.acRole.actorT.TeachingState == T_ACTORSTATE.T_ACTORSTATE_REPLACEGUN){
 						ActorRole.acRole.actorT.DisHighlight();
 						ActorRole.acRole.actorT.arrow.End();
-						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)ACTORROLE_STATE.ACTORROLE_IDLESTATE, 0, ActorRole.acRole, null);
-						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE, (int)E_ACTORTEACHING_MSG.E_ACTORTEACHING_ARROW, ActorRole.acRole, null);
+						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)EActorRole.EActorRole_Teaching, (int)T_ACTORSTATE.T_ACTORSTATE_IDLESTATE, ActorRole.acRole, null);
+						MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, (int)EActorRole.EActorRole_Game, (int)E_ACTORTEACHING_MSG.E_ACTORTEACHING_ARROW, ActorRole.acRole, null);
 					}
 				}
 				

@@ -62,7 +62,7 @@ public class Grenade : MonoBehaviour
         {
             foreach (int id in stunned)
             {
-                MessageDispatcher.Instance().DispatchMessage(0.0f, 2, id, (int)MESSAGE_TYPE.MSG_TEACHING_HIT, this, null);
+                MessageDispatcher.Instance().DispatchMessage(0.0f, (int)EActorRole.EActorRole_Role, id, (int)MESSAGE_TYPE.MSG_TEACHING_HIT, this, null);
             }
         }
         Destroy(gameObject);
@@ -95,12 +95,12 @@ public class Grenade : MonoBehaviour
             }
             if (GrenadeType == 0)
             {
-                MessageDispatcher.Instance().DispatchMessage(0.0f, 2, mons[i].ID, (int)MESSAGE_TYPE.MSG_MONSTER_ATTACK, this, Damage);
+                MessageDispatcher.Instance().DispatchMessage(0.0f, (int)EActorRole.EActorRole_Role, mons[i].ID, (int)MESSAGE_TYPE.MSG_MONSTER_ATTACK, this, Damage);
             }
             else
             {
-                // Stunned: paused now, resumed by message 8 when the stun ends.
-                MessageDispatcher.Instance().DispatchMessage(0.0f, 2, mons[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, this, null);
+                // Stunned: paused now, resumed by MSG_TEACHING_HIT when the stun ends.
+                MessageDispatcher.Instance().DispatchMessage(0.0f, (int)EActorRole.EActorRole_Role, mons[i].ID, (int)MESSAGE_TYPE.MSG_ACTOR_STOP, this, null);
                 stunned.Add(mons[i].ID);
             }
         }

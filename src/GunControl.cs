@@ -113,11 +113,11 @@ public class GunControl : MonoBehaviour
             return;
         }
         Role.GetRole().HitNum++;
-        MessageDispatcher.Instance().DispatchMessage(0, 2, mon.ID, (int)MESSAGE_TYPE.MSG_MONSTER_ATTACK, this, damage);
+        MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, mon.ID, (int)MESSAGE_TYPE.MSG_MONSTER_ATTACK, this, damage);
         if (hit.collider.name == "Mon_Toubu")
         {
             ContinuousHeadShot++;
-            MessageDispatcher.Instance().DispatchMessage(0, 2, mon.ID, (int)MESSAGE_TYPE.MSG_HEADSHOT, this, null);
+            MessageDispatcher.Instance().DispatchMessage(0, (int)EActorRole.EActorRole_Role, mon.ID, (int)MESSAGE_TYPE.MSG_HEADSHOT, this, null);
         }
         else
         {

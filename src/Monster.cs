@@ -32,7 +32,7 @@ public class Monster : MonoBehaviour
         firePoint = firePoints;
         this.birthPoint = birthPoint;
         // The first batch is spawned before the batch counter moves, so it is no repeat.
-        isRepeat = ((ActorGame)EntityManager.Instance().GetEntityFromID(0)).isloop && GameInfor.GetGameInfor().Game_CurrentBatchNum > 0;
+        isRepeat = ((ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game)).isloop && GameInfor.GetGameInfor().Game_CurrentBatchNum > 0;
         // Each difficulty step adds half the base HP and damage.
         M_HP = (int)(M_HP * (1 + 0.5f * difficulty));
         M_Damage = (int)(M_Damage * (1 + 0.5f * difficulty));

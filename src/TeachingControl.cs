@@ -75,9 +75,9 @@ public class TeachingControl : UnityEngine.MonoBehaviour
                 DisTeaching();
                 MessageDispatcher.Instance().DispatchMessage(
                     0.0f,
-                    0,  // OLD id
-                    0,   // New id
-                    7,
+                    (int)EActorRole.EActorRole_Game,  // sender
+                    (int)EActorRole.EActorRole_Game,   // receiver
+                    (int)G_ACTORSTATE.G_ACTORSTATE_NEXT,
                     this,
                     null);
                 break;
@@ -85,19 +85,19 @@ public class TeachingControl : UnityEngine.MonoBehaviour
                 DisTeaching();
                  MessageDispatcher.Instance().DispatchMessage(
                     0.0f,
-                    0,  // OLD id
-                    0,   // New id
-                    8,
+                    (int)EActorRole.EActorRole_Game,  // sender
+                    (int)EActorRole.EActorRole_Game,   // receiver
+                    (int)G_ACTORSTATE.TALK_SKIP,
                     this,
                     null);
-				// With no NPCs present, message 0 is sent instead of 1.
+				// With no NPCs present, the start message is sent instead of the game message.
 				if (Easy2DControl.GetEasyC().Npc.Length == 0)
 				{
 					MessageDispatcher.Instance().DispatchMessage(
 						0.0f,
-						0,  // none id
-						0,   // none id
-						0,
+						(int)EActorRole.EActorRole_Game,  // sender
+						(int)EActorRole.EActorRole_Game,   // receiver
+						(int)G_ACTORSTATE.G_ACTORSTATE_START,
 						this,
 						null);
 				}
@@ -105,16 +105,16 @@ public class TeachingControl : UnityEngine.MonoBehaviour
 				{
 					MessageDispatcher.Instance().DispatchMessage(
 						0.0f,
-						0,  // none id
-						0,   // none id
-						1,
+						(int)EActorRole.EActorRole_Game,  // sender
+						(int)EActorRole.EActorRole_Game,   // receiver
+						(int)G_ACTORSTATE.G_ACTORSTATE_GAME,
 						this,
 						null);
 
 					// Level 1 also resumes the game object, which has entity id 0.
 					if (GameInfor.GetGameInfor().Game_LevelID == 1)
 					{
-						ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+						ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
 						ActorGame_GlobalState.Instance().GameContinue(actorGame);
 					}
 				}
@@ -123,14 +123,14 @@ public class TeachingControl : UnityEngine.MonoBehaviour
                 DisTeaching();
 				MessageDispatcher.Instance().DispatchMessage(
 						0.0f,
-						0,  // none id
-						0,   // none id
-						1,
+						(int)EActorRole.EActorRole_Game,  // sender
+						(int)EActorRole.EActorRole_Game,   // receiver
+						(int)G_ACTORSTATE.G_ACTORSTATE_GAME,
 						this,
 						null);
 				if (GameInfor.GetGameInfor().Game_LevelID == 1)
 				{
-					ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID(0);
+					ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)EActorRole.EActorRole_Game);
 					ActorGame_GlobalState.Instance().GameContinue(actorGame);
 				}
                 break;
