@@ -87,7 +87,7 @@ public class ActorRole_ReloadingState : State<ActorRole>
                 rayMainCamera = Camera.mainCamera.ScreenPointToRay(AirVector3);
                 // A touch that hits something within CameraToUI is treated as a UI press and never
                 // takes control of the sight.
-                if (Physics.Raycast(rayMainCamera, out hit, (float)entityType.CameraToUI))
+                if (Physics.Raycast(rayMainCamera, out hit, entityType.CameraToUI))
                 {
                 }
                 else if (entityType.TouchNum == -1)

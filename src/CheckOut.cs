@@ -230,10 +230,10 @@ public class CheckOut : MonoBehaviour {
 		}
 		
 		// A zero monster count or zero maximum makes these ratios infinite or NaN.
-		KillNumV = (float)kill / (float)GameInfor.GetGameInfor().Game_AllMonster;
-		HeadShotV = (float)head / (float)GameInfor.GetGameInfor().Game_AllMonster;
-		GetMoneyV = (float)getMoney / (float)MaxGetMoney;
-		IntegralV = (float)integral / (float)integralMax;
+		KillNumV = (float)kill / GameInfor.GetGameInfor().Game_AllMonster;
+		HeadShotV = (float)head / GameInfor.GetGameInfor().Game_AllMonster;
+		GetMoneyV = (float)getMoney / MaxGetMoney;
+		IntegralV = (float)integral / integralMax;
 		
 		isOver = true;
 		

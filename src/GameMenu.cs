@@ -290,14 +290,12 @@ public class GameMenu : MonoBehaviour {
 	
 	public GameObject Clone(UnityEngine.Object obj)
 	{
-       GameObject go = Instantiate(obj) as GameObject;
-       return go;
+       return Instantiate(obj) as GameObject;
     }
 
 	public IEnumerator LoadAsset(string AssetName,string ObjectName) 
 	{
-        string assetPath = string.Empty;
-            assetPath = string.Format("jar:file://{0}{1}{2}{3}", Application.dataPath, "!/assets/" , AssetName, ".assets");
+        string assetPath = string.Format("jar:file://{0}{1}{2}{3}", Application.dataPath, "!/assets/" , AssetName, ".assets");
 		
 		Debug.Log("资源包:start");
         // Version 1 is fixed, so a cached bundle at this path is reused instead of reloaded.

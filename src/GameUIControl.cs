@@ -66,7 +66,7 @@ public class GameUIControl : MonoBehaviour {
 			uiArmor.Value=0;
 			UiArmorV = uiArmor.Value;				
 		}else{
-			uiArmor.Value = (float)Role.GetRole().RoleArmor/(float)Role.GetRole().RoleArmor_up;
+			uiArmor.Value = (float)Role.GetRole().RoleArmor/Role.GetRole().RoleArmor_up;
 			UiArmorV = uiArmor.Value;
 		}
 		isLoop = true;
@@ -233,12 +233,12 @@ public class GameUIControl : MonoBehaviour {
 	public void ReHP(){
 		// RoleHP_up must be non-zero. The HP target is mapped into the bar's usable range: with
 		// UiHP 0.8 and UiHP_down 0.1, half health gives 0.5*0.8+0.1 = 0.5.
-		float hp = (float)Role.GetRole().RoleHP/(float)Role.GetRole().RoleHP_up;
+		float hp = (float)Role.GetRole().RoleHP/Role.GetRole().RoleHP_up;
 		// The fill amount is set only here; ReHPImage eases the bar toward it.
 		UiHpV = hp*(GameGlobalInfor.UiHP)+GameGlobalInfor.UiHP_down;
 		// Start guards against RoleArmor_up being 0, but this line does not; in that case it gives
 		// NaN or infinity.
-		float armor = (float)Role.GetRole().RoleArmor/(float)Role.GetRole().RoleArmor_up;
+		float armor = (float)Role.GetRole().RoleArmor/Role.GetRole().RoleArmor_up;
 		UiArmorV = armor;
 	}
 	

@@ -14,7 +14,6 @@ public class HeadshotSpe : MonoBehaviour {
 	public SpriteText Num;
 	// Use this for initialization
 	void Start () {
-		ActorGame actorGame = (ActorGame)EntityManager.Instance().GetEntityFromID((int)(EActorRole.EActorRole_Game));
 		isLost = true;
 		if(Num!=null){
 			// Shows the current count of consecutive headshots, taken once at spawn.

@@ -122,7 +122,7 @@ public class LoadGunInfor
         {
             if (gunIDs.Count == 0)
             {
-                gunIDs.Add((GunInfor)listArrays[0]);
+                gunIDs.Add(listArrays[0]);
             }
         }
         return gunIDs;

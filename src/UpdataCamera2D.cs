@@ -8,8 +8,7 @@ public class UpdataCamera2D : UnityEngine.MonoBehaviour
     {
         float height = UnityEngine.Screen.height;
         float width = UnityEngine.Screen.width;
-        float a = (float)(((float)height / width )/ 0.6 * 240.0);
-        UnityEngine.Camera.mainCamera.orthographicSize = a;
+        UnityEngine.Camera.mainCamera.orthographicSize = (float)(height / width / 0.6 * 240.0);
     }
 
 
