@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 9: the HUD, grenades, the medkit and goggles, and the monsters.
+/// The HUD, grenades, the medkit and goggles, and the monsters.
 /// </summary>
 public class FieldTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 and 11: game over, the results screen and its buttons.
+/// Game over, the results screen and its buttons.
 /// </summary>
 public class GameOverTests : GameTest
 {

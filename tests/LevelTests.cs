@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 2: the loading screen and a level's flow from Ready to the win.
+/// The loading screen and a level's flow from Ready to the win.
 /// </summary>
 public class LevelTests : GameTest
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 to 18: back to the menu and its pages, the data, the asset bundle and the small effects.
+/// Back to the menu and its pages, the data, the asset bundle and the small effects.
 /// </summary>
 public class MenuAndDataTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 12: the pause menu, its settings and its shop.
+/// The pause menu, its settings and its shop.
 /// </summary>
 public class PauseTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4 and 5: shooting, reloading and aiming, through the HUD's buttons and the finger.
+/// Shooting, reloading and aiming, through the HUD's buttons and the finger.
 /// </summary>
 public class ShootingTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 and 14: the tutorial levels 0 and 1, and the in-battle lessons of a new profile.
+/// The tutorial levels 0 and 1, and the in-battle lessons of a new profile.
 /// </summary>
 public class TutorialTests : GameTest
 {
