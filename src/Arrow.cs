@@ -87,7 +87,7 @@ public class Arrow : MonoBehaviour {
 	/// Scale mirrors the sprite to face dir, and L_R and U_D give the sign of the swing toward that
 	/// corner.
 	/// </summary>
-	public void Star(Vector3 pois,bool Slide,ARROW_DIR dir)  
+	public void Star(Vector3 pos,bool Slide,ARROW_DIR dir)  
 	{
 		this.gameObject.active = true;
 		switch(dir)
@@ -119,11 +119,11 @@ public class Arrow : MonoBehaviour {
 		}
 		else
 		{
-			transform.position = pois;
+			transform.position = pos;
 			isStar = true;
 		}
-		// When sliding, the arrow keeps its current position and travels toward pois from there.
-		assign = pois; 
+		// When sliding, the arrow keeps its current position and travels toward pos from there.
+		assign = pos; 
 	}
 	
 	public void SetPos(Vector3 pos)
