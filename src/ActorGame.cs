@@ -244,7 +244,8 @@ public class ActorGame : BaseGameEntity
         ActorMonsters[] mon = MonsterFather.GetComponentsInChildren<ActorMonsters>();
         for (int i = 0; i < mon.Length; i++)
         {
-            // MSG_MONSTER_TEACHING goes to every live monster; AllMonContinue sends MSG_TEACHING_HIT to undo it.
+            // MSG_MONSTER_TEACHING goes to every live monster; AllMonContinue sends MSG_TEACHING_HIT to
+            // undo it.
             MessageDispatcher.Instance().DispatchMessage(0, ID(), mon[i].ID, (int)MESSAGE_TYPE.MSG_MONSTER_TEACHING, this, null);
         }
     }

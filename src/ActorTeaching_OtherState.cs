@@ -82,8 +82,8 @@ public class ActorTeaching_ReLoading : State<ActorTeaching>
     {
         entity.DisHighlight();
         entity.arrow.End();
-        // G_ACTORSTATE_CONTINUE_ALLMON to the game starts the third tutorial phase; the second message,
-        // idle to the entity itself, follows it so the phase change is dispatched first.
+        // G_ACTORSTATE_CONTINUE_ALLMON to the game starts the third tutorial phase; the second
+        // message, idle to the entity itself, follows it so the phase change is dispatched first.
         MessageDispatcher.Instance().DispatchMessage(
             0.0f,
             entity.ID(),
